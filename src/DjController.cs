@@ -1,0 +1,1350 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Text;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using AudioDjStudio;
+using LogicNP.CryptoLicensing;
+using Newtonsoft.Json;
+using NLog;
+using Settings = Jingle.Properties.Settings;
+
+public sealed partial class DjController
+{
+    /// <summary>
+    /// Lazily created singleton; GetInstance creates and returns it under syncRoot, and the private
+    /// constructor keeps other code from making a second one.
+    /// </summary>
+    private static DjController instance;
+
+    private static readonly object syncRoot;
+
+    private static Logger logger;
+
+    private static bool isInitialized;
+
+    private PlaybackEventHandler playbackHandler;
+
+    private TrackRequestHandler trackRequestHandler;
+
+    private AudioDjStudio.AudioDjStudio audioEngine;
+
+    private static ArrayList playlistItems;
+
+    private static bool isStartupDone;
+
+    private static bool isShuttingDown;
+
+    private static nint fontHandle;
+
+    private static PrivateFontCollection fontCollection;
+
+    private static bool isAutoMixing;
+
+    private static int preloadCount;
+
+    private static int defaultTab;
+
+    private static bool isFaderActive;
+
+    private int retryCount;
+
+    private int pendingTabIndex;
+
+    private bool isTabPending;
+
+    /// <summary>
+    /// Index of the player last handed out by NextPlayer; it cycles 0..7 and is static, so every
+    /// caller shares one rotation.
+    /// </summary>
+    private static short currentPlayer;
+
+    /// <summary>
+    /// Player whose volume RampUp is raising right now, or -1 when no ramp is running; RampUp sets
+    /// it at the start and clears it at the end.
+    /// </summary>
+    internal short FadingPlayer = -1;
+
+    private static bool isClipEnabled;
+
+    private static int fadeLength;
+
+    private static bool isCrossfading;
+
+    private static bool isLicensed;
+
+    public static readonly short ProductCode;
+
+    private static int cueCount;
+
+    private static bool isDemoMode;
+
+    private static List<SoundButton> tracks;
+
+    private static List<IJingleItem> decks;
+
+    private static Dictionary<string, long> tagCache;
+
+    private static FaderSettings fader;
+
+    private static bool isPlaying;
+
+    private static int activeTabIndex;
+
+    public static bool IsEnabled;
+
+    private static bool isBusy;
+
+    static DjController()
+    {
+        syncRoot = new object();
+        DjController.logger = NLog.LogManager.GetLogger(StringTable.oh(-2068240151));
+        ProductCode = 8;
+        DjController.isLicensed = false;
+        DjController.isDemoMode = false;
+        DjController.tracks = new List<SoundButton>();
+        DjController.decks = new List<IJingleItem>();
+        DjController.tagCache = new Dictionary<string, long>();
+        DjController.fader = new FaderSettings();
+        DjController.currentPlayer = 0;
+        DjController.IsEnabled = true;
+        DjController.isBusy = false;
+        DjController.fontHandle = IntPtr.Zero;
+        DjController.fontCollection = null;
+        SetPlaylistItems(new ArrayList());
+    }
+
+    private DjController()
+    {
+    }
+
+    public static bool GetIsInitialized()
+    {
+        return DjController.isInitialized;
+    }
+
+    public static void SetIsInitialized(bool value)
+    {
+        DjController.isInitialized = value;
+    }
+
+    public AudioDjStudio.AudioDjStudio GetAudioEngine()
+    {
+        return audioEngine;
+    }
+
+    public void SetAudioEngine(AudioDjStudio.AudioDjStudio engine)
+    {
+        audioEngine = engine;
+    }
+
+    public static ArrayList GetPlaylistItems()
+    {
+        return DjController.playlistItems;
+    }
+
+    public static void SetPlaylistItems(ArrayList items)
+    {
+        DjController.playlistItems = items;
+    }
+
+    public static bool GetIsStartupDone()
+    {
+        return DjController.isStartupDone;
+    }
+
+    public static void SetIsStartupDone(bool value)
+    {
+        DjController.isStartupDone = value;
+    }
+
+    public static bool GetIsShuttingDown()
+    {
+        return DjController.isShuttingDown;
+    }
+
+    public static void SetIsShuttingDown(bool value)
+    {
+        DjController.isShuttingDown = value;
+    }
+
+    public static bool GetIsAutoMixing()
+    {
+        return DjController.isAutoMixing;
+    }
+
+    public static void SetIsAutoMixing(bool value)
+    {
+        DjController.isAutoMixing = value;
+    }
+
+    public static int GetPreloadCount()
+    {
+        return DjController.preloadCount;
+    }
+
+    public static void SetPreloadCount(int value)
+    {
+        DjController.preloadCount = value;
+    }
+
+    public static int GetDefaultTab()
+    {
+        return DjController.defaultTab;
+    }
+
+    public static void SetDefaultTab(int value)
+    {
+        DjController.defaultTab = value;
+    }
+
+    public static bool GetIsFaderActive()
+    {
+        return DjController.isFaderActive;
+    }
+
+    public static void SetIsFaderActive(bool value)
+    {
+        DjController.isFaderActive = value;
+    }
+
+    public static bool GetIsClipEnabled()
+    {
+        return DjController.isClipEnabled;
+    }
+
+    public static void SetIsClipEnabled(bool value)
+    {
+        DjController.isClipEnabled = value;
+    }
+
+    public static int GetFadeLength()
+    {
+        return DjController.fadeLength;
+    }
+
+    public static void SetFadeLength(int value)
+    {
+        DjController.fadeLength = value;
+    }
+
+    public static bool GetIsCrossfading()
+    {
+        return DjController.isCrossfading;
+    }
+
+    public static void SetIsCrossfading(bool value)
+    {
+        DjController.isCrossfading = value;
+    }
+
+    public static bool GetIsLicensed()
+    {
+        return DjController.isLicensed;
+    }
+
+    public static void SetIsLicensed(bool value)
+    {
+        DjController.isLicensed = value;
+    }
+
+    public static int GetCueCount()
+    {
+        return DjController.cueCount;
+    }
+
+    public static void SetCueCount(int value)
+    {
+        DjController.cueCount = value;
+    }
+
+    public static bool GetIsDemoMode()
+    {
+        return DjController.isDemoMode;
+    }
+
+    public static void SetIsDemoMode(bool value)
+    {
+        DjController.isDemoMode = value;
+    }
+
+    public static bool IsFeatureAvailable()
+    {
+        return true;
+    }
+
+    public static List<SoundButton> GetTracks()
+    {
+        return DjController.tracks;
+    }
+
+    public static void SetDecks(List<SoundButton> value)
+    {
+        DjController.tracks = value;
+    }
+
+    public static List<IJingleItem> GetDecks()
+    {
+        return DjController.decks;
+    }
+
+    public static void SetDecks(List<IJingleItem> value)
+    {
+        DjController.decks = value;
+    }
+
+    public static Dictionary<string, long> GetTagCache()
+    {
+        return DjController.tagCache;
+    }
+
+    public static void SetTagCache(Dictionary<string, long> value)
+    {
+        DjController.tagCache = value;
+    }
+
+    public static FaderSettings GetFader()
+    {
+        return DjController.fader;
+    }
+
+    public static void SetFader(FaderSettings value)
+    {
+        DjController.fader = value;
+    }
+
+    public static bool GetIsPlaying()
+    {
+        return DjController.isPlaying;
+    }
+
+    public static void SetIsPlaying(bool value)
+    {
+        DjController.isPlaying = value;
+    }
+
+    public static string GetValidationKey()
+    {
+        return StringTable.oh(-2068240154);
+    }
+
+    public static LogicNP.CryptoLicensing.CryptoLicense CreateLicense()
+    {
+        return new LogicNP.CryptoLicensing.CryptoLicense()
+        {
+            ValidationKey = DjController.GetValidationKey(),
+            LicenseServiceURL = StringTable.oh(-2068240271),
+            LicenseServiceSettingsFilePath = StringTable.oh(-2068239484),
+            StorageMode = (LicenseStorageMode)2
+        };
+    }
+
+    public static bool IsEvaluationLicense()
+    {
+        LogicNP.CryptoLicensing.CryptoLicense cryptoLicense = DjController.CreateLicense();
+        cryptoLicense.Load();
+        bool flag = cryptoLicense.IsEvaluationLicense();
+        cryptoLicense.Dispose();
+        return flag;
+    }
+
+    public static bool ValidateAndDeactivate()
+    {
+        LogicNP.CryptoLicensing.CryptoLicense cryptoLicense = DjController.CreateLicense();
+        cryptoLicense.Load();
+        LicenseStatus status = cryptoLicense.Status;
+        cryptoLicense.ValidateSignature();
+        DjController.logger.Info(StringTable.oh(-2068239414) + cryptoLicense.MachineCodeAsString);
+        string str = cryptoLicense.Deactivate();
+        if (string.IsNullOrEmpty(str))
+        {
+            Exception statusException = cryptoLicense.GetStatusException((LicenseStatus)0x40000);
+            DjController.logger.Warn(string.Format(StringTable.oh(-2068239589), statusException));
+            return false;
+        }
+        DjController.logger.Info(string.Concat(new string[] { StringTable.oh(-2068239564), cryptoLicense.MachineCodeAsString, StringTable.oh(-2068239577), str }));
+        cryptoLicense.Dispose();
+        return true;
+    }
+
+    public static int GetActiveTabIndex()
+    {
+        return DjController.activeTabIndex;
+    }
+
+    public static void SetActiveTabIndex(int value)
+    {
+        DjController.activeTabIndex = value;
+    }
+
+    private static short GetCurrentPlayer()
+    {
+        return DjController.currentPlayer;
+    }
+
+    private static void SetCurrentPlayer(short value)
+    {
+        DjController.currentPlayer = value;
+    }
+
+    public static bool GetIsBusy()
+    {
+        return DjController.isBusy;
+    }
+
+    public static void SetIsBusy(bool value)
+    {
+        DjController.isBusy = value;
+    }
+
+    /// <summary>
+    /// Lock-free subscribe: the delegate is rebuilt and swapped in with CompareExchange, and if
+    /// another thread changed the field in between, the loop retries with the newer value so
+    /// neither subscription is lost.
+    /// </summary>
+    public void AddPlaybackHandler(PlaybackEventHandler handler)
+    {
+        PlaybackEventHandler current = this.playbackHandler;
+        PlaybackEventHandler previous;
+        do
+        {
+            previous = current;
+            PlaybackEventHandler combined = (PlaybackEventHandler)Delegate.Combine(previous, handler);
+            current = Interlocked.CompareExchange(ref this.playbackHandler, combined, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    [DllImport("gdi32.dll", EntryPoint = "AddFontMemResourceEx", ExactSpelling = true)]
+    private static extern nint AddFontMemResourceEx(byte[] fontData, int length, nint reserved, out uint fontCount);
+
+    [DllImport("gdi32.dll", EntryPoint = "RemoveFontMemResourceEx", ExactSpelling = true)]
+    internal static extern bool RemoveFontMemResourceEx(nint handle);
+
+    /// <summary>
+    /// Lock-free unsubscribe that mirrors AddPlaybackHandler; it retries until the removal is
+    /// applied to the current delegate.
+    /// </summary>
+    public void RemovePlaybackHandler(PlaybackEventHandler handler)
+    {
+        PlaybackEventHandler current = this.playbackHandler;
+        PlaybackEventHandler previous;
+        do
+        {
+            previous = current;
+            PlaybackEventHandler remaining = (PlaybackEventHandler)Delegate.Remove(previous, handler);
+            current = Interlocked.CompareExchange(ref this.playbackHandler, remaining, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void RaisePlaybackEvent(PlaybackEventArgs args)
+    {
+        // The field is copied into a local first so that a concurrent unsubscribe cannot set it to
+        // null between the check and the call.
+        PlaybackEventHandler handler = this.playbackHandler;
+        if (handler != null)
+        {
+            handler(this, args);
+        }
+    }
+
+    public void AddTrackHandler(TrackRequestHandler handler)
+    {
+        TrackRequestHandler current = this.trackRequestHandler;
+        TrackRequestHandler previous;
+        do
+        {
+            previous = current;
+            TrackRequestHandler combined = (TrackRequestHandler)Delegate.Combine(previous, handler);
+            current = Interlocked.CompareExchange(ref this.trackRequestHandler, combined, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void RemoveTrackHandler(TrackRequestHandler handler)
+    {
+        TrackRequestHandler current = this.trackRequestHandler;
+        TrackRequestHandler previous;
+        do
+        {
+            previous = current;
+            TrackRequestHandler remaining = (TrackRequestHandler)Delegate.Remove(previous, handler);
+            current = Interlocked.CompareExchange(ref this.trackRequestHandler, remaining, previous);
+        }
+        while (!ReferenceEquals(current, previous));
+    }
+
+    public void RaiseTrackRequest(TrackRequest request)
+    {
+        // The local copy guards against the handler becoming null after the null check, as in
+        // RaisePlaybackEvent.
+        TrackRequestHandler handler = this.trackRequestHandler;
+        if (handler != null)
+        {
+            handler(this, request);
+        }
+    }
+
+    public static DjController GetInstance()
+    {
+        object obj = DjController.syncRoot;
+        Monitor.Enter(obj);
+        try
+        {
+            if (DjController.instance == null)
+            {
+                DjController.instance = new DjController();
+            }
+            return DjController.instance;
+        }
+        finally
+        {
+            Monitor.Exit(obj);
+        }
+    }
+
+    /// <summary>
+    /// Loads the embedded font once and caches the collection; later calls only create a Font of
+    /// the requested size from the first family. Returns null when the collection holds no
+    /// families.
+    /// </summary>
+    public static Font LoadFont(float size)
+    {
+        byte[] fontData;
+        nint fontMemory;
+        Font font = null;
+        if (DjController.fontCollection == null)
+        {
+            Stream memoryStream = new MemoryStream(ResourceLoader.ayn());
+            if (memoryStream != null)
+            {
+                fontData = new byte[memoryStream.Length];
+                memoryStream.Read(fontData, 0, (int)fontData.Length);
+                uint fontCount = 0;
+                // Also registers the same bytes with GDI for this process. The returned handle is
+                // not kept in fontHandle here.
+                DjController.AddFontMemResourceEx(fontData, (int)fontData.Length, IntPtr.Zero, out fontCount);
+                // AddMemoryFont takes a native pointer, so the managed bytes are copied into
+                // unmanaged memory first. That block is freed right after AddMemoryFont returns.
+                fontMemory = Marshal.AllocCoTaskMem((int)fontData.Length);
+                Marshal.Copy(fontData, 0, fontMemory, (int)fontData.Length);
+                DjController.fontCollection = new PrivateFontCollection();
+                DjController.fontCollection.AddMemoryFont(fontMemory, (int)fontData.Length);
+                Marshal.FreeCoTaskMem(fontMemory);
+            }
+        }
+        if (DjController.fontCollection.Families.Length != 0)
+        {
+            font = new Font(DjController.fontCollection.Families[0], size);
+        }
+        return font;
+    }
+
+    /// <summary>
+    /// Moves to the next of the eight players (7 wraps to 0) and returns it if it is stopped or
+    /// empty. Busy players are skipped by recursing. After the counter passes 6 the call gives up
+    /// and returns -1; callers treat -1 as "no free player".
+    /// </summary>
+    public short NextPlayer()
+    {
+        if (DjController.GetCurrentPlayer() != 7)
+        {
+            DjController.SetCurrentPlayer((short)(DjController.GetCurrentPlayer() + 1));
+        }
+        else
+        {
+            DjController.SetCurrentPlayer((short)0);
+        }
+        enumPlayerStatus playerStatus = this.GetAudioEngine().GetPlayerStatus(DjController.GetCurrentPlayer());
+        if (playerStatus == enumPlayerStatus.SOUND_STOPPED || playerStatus == enumPlayerStatus.SOUND_NONE)
+        {
+            this.retryCount = 0;
+            return DjController.GetCurrentPlayer();
+        }
+        // The counter is reset on both exits, so each call to NextPlayer starts its search with a
+        // fresh retry budget.
+        if (this.retryCount > 6)
+        {
+            this.retryCount = 0;
+            return -1;
+        }
+        this.retryCount++;
+        return this.NextPlayer();
+    }
+
+    /// <summary>
+    /// Fades linearly to zero, one volume unit per step, then pauses. The whole fade takes about
+    /// 500 ms whatever the start level: at volume 100 the delay is 5 ms, giving 101 steps of 5 ms.
+    /// </summary>
+    private void FadeAndPause(short player, IJingleItem track)
+    {
+        float volume = this.GetAudioEngine().StreamVolumeDirectSoundBufferGet(player, enumVolumeScales.SCALE_LINEAR);
+        if (volume > 0f)
+        {
+            // Integer division. If volume is above 500 the delay becomes 0 and the fade runs with
+            // no pauses.
+            int delay = (int)(500f / volume);
+            for (float j = volume; j >= 0f; j--)
+            {
+                Thread.Sleep(delay);
+                this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, j, enumVolumeScales.SCALE_LINEAR);
+            }
+        }
+        this.GetAudioEngine().PauseSound(player);
+    }
+
+    /// <summary>
+    /// Lowers the track to Settings.DuckLevel over roughly 500 ms, or returns at once if it is
+    /// already at or below that level. The final set lands exactly on DuckLevel, because the
+    /// stepping loop can stop up to one unit above it when the start volume is fractional.
+    /// </summary>
+    private void DuckTrack(IJingleItem track)
+    {
+        float volume = this.GetAudioEngine().StreamVolumeDirectSoundBufferGet(track.PlayerID, enumVolumeScales.SCALE_LINEAR);
+        if (volume <= (float)Settings.Default.DuckLevel)
+        {
+            return;
+        }
+        int delay = (int)(500f / volume);
+        for (float j = volume; j >= (float)Settings.Default.DuckLevel; j--)
+        {
+            Thread.Sleep(delay);
+            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, j, enumVolumeScales.SCALE_LINEAR);
+        }
+        this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, (float)Settings.Default.DuckLevel, enumVolumeScales.SCALE_LINEAR);
+    }
+
+    /// <summary>
+    /// Runs the unduck on a thread-pool thread, so the UI thread is not blocked by its Thread.Sleep
+    /// steps.
+    /// </summary>
+    public void FadeInTrack(IJingleItem track)
+    {
+        track.__ne19bc401a3cb6adba093d4fc(false);
+        (new DjController.TrackAction(this.UnduckTrack)).BeginInvoke(track, null, null);
+    }
+
+    /// <summary>
+    /// Runs the duck on a thread-pool thread; the sleeps inside DuckTrack would otherwise freeze
+    /// the caller.
+    /// </summary>
+    public void FadeOutTrack(IJingleItem track)
+    {
+        track.__ne19bc401a3cb6adba093d4fc(true);
+        (new DjController.TrackAction(this.DuckTrack)).BeginInvoke(track, null, null);
+    }
+
+    /// <summary>
+    /// Raises the volume from DuckLevel back to 100 in steps of one unit, every 5 ms. From a duck
+    /// level of 20 that is 81 steps, about 405 ms.
+    /// </summary>
+    private void UnduckTrack(IJingleItem track)
+    {
+        for (int i = Settings.Default.DuckLevel; i <= 100; i++)
+        {
+            Thread.Sleep(5);
+            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, (float)i, enumVolumeScales.SCALE_LINEAR);
+        }
+        this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, 100f, enumVolumeScales.SCALE_LINEAR);
+    }
+
+    /// <summary>
+    /// Fades out, stops the player, and then puts its volume back to 100 so that the next clip
+    /// loaded on this player does not start silent. fadeStep is the whole fade time in tenths of a
+    /// second: with fadeStep 20 and volume 100 the delay is 20 ms, about 2 s in all.
+    /// </summary>
+    private void FadeAndStop(short player, IJingleItem track, int fadeStep)
+    {
+        float volume = this.GetAudioEngine().StreamVolumeDirectSoundBufferGet(player, enumVolumeScales.SCALE_LINEAR);
+        if (volume > 0f)
+        {
+            int delay = (int)(fadeStep * 100 / volume);
+            for (float j = volume; j >= 0f; j--)
+            {
+                Thread.Sleep(delay);
+                this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, j, enumVolumeScales.SCALE_LINEAR);
+            }
+        }
+        this.GetAudioEngine().StopSound(player);
+        this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, 100f, enumVolumeScales.SCALE_LINEAR);
+        track.__n608abfdf820aa343f843d6d0();
+    }
+
+    /// <summary>
+    /// Fades in from 0 to 100 over 101 steps of fadeStep ms; with fadeStep 5 that is about 505 ms.
+    /// Here fadeStep is a per-step delay, not a total time as in FadeAndStop.
+    /// </summary>
+    private void RampUp(short player, IJingleItem track, int fadeStep)
+    {
+        this.FadingPlayer = player;
+        for (int i = 0; i <= 100; i++)
+        {
+            Thread.Sleep(fadeStep);
+            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, (float)i, enumVolumeScales.SCALE_LINEAR);
+        }
+        this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, 100f, enumVolumeScales.SCALE_LINEAR);
+        this.FadingPlayer = -1;
+    }
+
+    /// <summary>
+    /// Always returns true. A real player starts loading asynchronously, so a load failure is
+    /// reported by LoadAndPlay, not returned here. Player -1 means no player was free, and the
+    /// track is told so at once.
+    /// </summary>
+    public bool TryPlayTrack(IJingleItem track, short player)
+    {
+        if (player != -1)
+        {
+            (new DjController.TryLoadAction(this.PlayTrackOnDeck)).BeginInvoke(track, player, null, null);
+            return true;
+        }
+        track.__n608abfdf820aa343f843d6d0(DjController.GetIsShuttingDown());
+        return true;
+    }
+
+    public bool PlayTrackOnDeck(IJingleItem track, short player)
+    {
+        // Startup-done decides whether to fade in, and the preload count is passed as the RampUp
+        // step delay in ms.
+        return this.LoadAndPlay(track, DjController.GetIsStartupDone(), DjController.GetPreloadCount(), player);
+    }
+
+    /// <summary>
+    /// Loads the clip onto the given player and applies the volume, amplify, rate, pitch and tempo
+    /// settings before playback starts. It returns false only when the load fails, after logging it
+    /// and showing a message box.
+    /// </summary>
+    public bool LoadAndPlay(IJingleItem track, bool fadeIn, int fadeStep, short player)
+    {
+        if (player != -1)
+        {
+            enumErrorCodes errorCode = this.GetAudioEngine().LoadSoundFast(player, track.Path);
+            if (errorCode != enumErrorCodes.ERR_NOERROR)
+            {
+                DjController.logger.Error(string.Format(StringTable.oh(-2068239494), track.Path, errorCode));
+                MessageBox.Show(string.Format(StringTable.oh(-2068239742), track.Path, errorCode), StringTable.oh(-2068239668));
+                return false;
+            }
+            // A -1 start means play from the beginning. A -1 end is passed through unchanged to
+            // PlaySoundRange.
+            int startPosition = (track.StartPosition == -1 ? 0 : track.StartPosition);
+            int endPosition = (track.EndPosition == -1 ? -1 : track.EndPosition);
+            // The duration is filled in only while it still holds the placeholder text. The engine
+            // reports it in ms; for example, 83,500 ms becomes 1:23.
+            if (track.ClipDuration == StringTable.oh(-2068239636))
+            {
+                TimeSpan timeSpan = new TimeSpan(0, 0, 0, 0, this.GetAudioEngine().GetSoundDuration(player));
+                track.ClipDuration = DjController.FormatDuration(timeSpan);
+            }
+            // The stream level is set to full, and the separate DirectSound buffer volume below is
+            // what carries the fade.
+            this.GetAudioEngine().StreamVolumeLevelSet(player, 100f, enumVolumeScales.SCALE_LINEAR);
+            if (fadeIn)
+            {
+                // The buffer is silenced before playback starts, so the ramp begins from zero and
+                // the start of the clip is not heard at full level.
+                this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, 0f, enumVolumeScales.SCALE_LINEAR);
+                (new DjController.FadeAction(this.RampUp)).BeginInvoke(player, track, fadeStep, null, null);
+            }
+            else
+            {
+                this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, 100f, enumVolumeScales.SCALE_LINEAR);
+            }
+            if (track.Amplify != 100)
+            {
+                this.GetAudioEngine().Effects.PreAmplifierEnable(player, true);
+                this.GetAudioEngine().Effects.PreAmplifierValueSet(player, (float)track.Amplify, enumVolumeScales.SCALE_LINEAR);
+            }
+            else
+            {
+                this.GetAudioEngine().Effects.PreAmplifierEnable(player, false);
+            }
+            this.GetAudioEngine().Effects.PlaybackRateSet(player, (float)track.Rate);
+            this.GetAudioEngine().Effects.PlaybackPitchSet(player, (float)track.Pitch);
+            this.GetAudioEngine().Effects.PlaybackTempoSet(player, (float)track.Tempo);
+            if (!track.Loop)
+            {
+                this.GetAudioEngine().PlaySoundRange(player, startPosition, endPosition);
+            }
+            else
+            {
+                // -1 as the loop count makes the range repeat until it is stopped.
+                this.GetAudioEngine().PlaySoundRangeLoop(player, startPosition, endPosition, -1);
+            }
+            // PlayerID is set only after playback has started. Stop, pause and resume calls made
+            // before then still see -1 and do nothing.
+            track.PlayerID = player;
+        }
+        else
+        {
+            track.__n608abfdf820aa343f843d6d0(DjController.GetIsShuttingDown());
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Does nothing when the track has no player (-1). The faded path returns at once, while the
+    /// fade and stop run on a thread-pool thread.
+    /// </summary>
+    public void StopOrFade(IJingleItem track, bool fadeOut, int fadeStep)
+    {
+        if (track.PlayerID != -1)
+        {
+            if (fadeOut)
+            {
+                (new DjController.StopFadeAction(this.FadeAndStop)).BeginInvoke((short)track.PlayerID, track, fadeStep, null, null);
+                return;
+            }
+            this.GetAudioEngine().StopSound(track.PlayerID);
+        }
+    }
+
+    public void PauseTrack(IJingleItem track)
+    {
+        if (track.PlayerID != -1)
+        {
+            this.GetAudioEngine().PauseSound(track.PlayerID);
+        }
+    }
+
+    /// <summary>
+    /// Despite the name, this fades the track out and then pauses it rather than stopping it.
+    /// </summary>
+    public void StopTrackAsync(IJingleItem track)
+    {
+        if (track.PlayerID != -1)
+        {
+            (new DjController.PauseAction(this.FadeAndPause)).BeginInvoke(track.PlayerID, track, null, null);
+        }
+    }
+
+    public void ResumeTrack(IJingleItem track)
+    {
+        if (track.PlayerID != -1)
+        {
+            this.GetAudioEngine().ResumeSound(track.PlayerID);
+        }
+    }
+
+    /// <summary>
+    /// The buffer is zeroed before the ramp and resume begin, so the resumed audio starts silent
+    /// and does not click in at full volume.
+    /// </summary>
+    public void ResumeWithFade(IJingleItem track)
+    {
+        if (track.PlayerID != -1)
+        {
+            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, 0f, enumVolumeScales.SCALE_LINEAR);
+            (new DjController.FadeAction(this.RampUp)).BeginInvoke(track.PlayerID, track, 5, null, null);
+            this.GetAudioEngine().ResumeSound(track.PlayerID);
+        }
+    }
+
+    /// <summary>
+    /// Compares the extension in lower case against a fixed list. The extension must not be null,
+    /// because ToLower would then throw.
+    /// </summary>
+    public static bool IsAudioFile(string extension)
+    {
+        return (new ArrayList() { StringTable.oh(-2068239846), StringTable.oh(-2068239851), StringTable.oh(-2068239872), StringTable.oh(-2068239813), StringTable.oh(-2068239818), StringTable.oh(-2068239838), StringTable.oh(-2068239779), StringTable.oh(-2068239800), StringTable.oh(-2068239805), StringTable.oh(-2068239746), StringTable.oh(-2068239767), StringTable.oh(-2068239772), StringTable.oh(-2068238960), StringTable.oh(-2068238965), StringTable.oh(-2068238970), StringTable.oh(-2068238928), StringTable.oh(-2068238934), StringTable.oh(-2068238940), StringTable.oh(-2068238881), StringTable.oh(-2068238902), StringTable.oh(-2068238907), StringTable.oh(-2068238864) }).Contains(extension.ToLower());
+    }
+
+    public static string GetDisplayTitle(string path)
+    {
+        return Path.GetFileNameWithoutExtension(path).Replace('_', ' ');
+    }
+
+    /// <summary>
+    /// The track is always queued on player 0's playlist at position 32767, whatever player it had
+    /// before.
+    /// </summary>
+    public void PlayNow(IJingleItem track)
+    {
+        track.PlayerID = 0;
+        DjController.GetInstance().GetAudioEngine().PlayListAddItem(0, track.Path, 32767);
+        this.RaiseTrackRequest(new TrackRequest(default(DeckKind), track, 0));
+    }
+
+    /// <summary>
+    /// Rebuilds the fader for players 0 and 1 on playlist 0: fade-out only, starting 10 s before
+    /// the end and lasting 5 s. Both players are stopped first so nothing is left playing when the
+    /// fader is restarted. The pending flag is cleared while the fader is rebuilt and set again
+    /// after the playlist starts.
+    /// </summary>
+    public void ResetFader()
+    {
+        DjController.GetInstance().GetAudioEngine().StopSound(0);
+        DjController.GetInstance().GetAudioEngine().StopSound(1);
+        this.SetIsTabPending(false);
+        DjController.GetInstance().GetAudioEngine().Fader.Exit();
+        DjController.GetInstance().GetAudioEngine().Fader.PlayListUseSingle(0);
+        DjController.GetInstance().GetAudioEngine().Fader.Init((enumFadeTypes)2, 0, 1);
+        DjController.GetInstance().GetAudioEngine().Fader.FadeInEnabled = false;
+        DjController.GetInstance().GetAudioEngine().Fader.FadeInLength = 0;
+        DjController.GetInstance().GetAudioEngine().Fader.FadeOutEnabled = true;
+        DjController.GetInstance().GetAudioEngine().Fader.FadeStartFromEnd = 10000;
+        DjController.GetInstance().GetAudioEngine().Fader.FadeOutLength = 5000;
+        DjController.GetInstance().GetAudioEngine().Fader.FadeInSeekPos = 0;
+        DjController.GetInstance().GetAudioEngine().Fader.FadeOutDelayFromMixStart = 0;
+        DjController.GetInstance().GetAudioEngine().Fader.FadeInDelayFromMixStart = 0;
+        this.SetPendingTabIndex(-1);
+        DjController.GetInstance().GetAudioEngine().PlayListExecute(0, true);
+        this.SetIsTabPending(true);
+    }
+
+    public int GetPendingTabIndex()
+    {
+        return this.pendingTabIndex;
+    }
+
+    public void SetPendingTabIndex(int value)
+    {
+        this.pendingTabIndex = value;
+    }
+
+    public bool GetIsTabPending()
+    {
+        return this.isTabPending;
+    }
+
+    public void SetIsTabPending(bool value)
+    {
+        this.isTabPending = value;
+    }
+
+    /// <summary>
+    /// Returns the evaluation text for an evaluation licence, and otherwise the chosen user-data
+    /// field. If that field is missing, the values without the marker are joined together. Any
+    /// error is logged and leaves the result empty, and the licence is disposed on every path.
+    /// </summary>
+    public static string GetRegisteredUser()
+    {
+        string str = string.Empty;
+        LogicNP.CryptoLicensing.CryptoLicense cryptoLicense = new LogicNP.CryptoLicensing.CryptoLicense();
+        try
+        {
+            try
+            {
+                cryptoLicense.ValidationKey = DjController.GetValidationKey();
+                cryptoLicense.StorageMode = (LicenseStorageMode)2;
+                cryptoLicense.Load();
+                if (!cryptoLicense.IsEvaluationLicense())
+                {
+                    if (cryptoLicense.HasUserData)
+                    {
+                        Hashtable hashtables = cryptoLicense.ParseUserData(StringTable.oh(-2068239084));
+                        if (!hashtables.Contains(StringTable.oh(-2068238100)))
+                        {
+                            IDictionaryEnumerator enumerator = hashtables.GetEnumerator();
+                            try
+                            {
+                                while (enumerator.MoveNext())
+                                {
+                                    DictionaryEntry current = (DictionaryEntry)enumerator.Current;
+                                    if (current.Value.ToString().Contains(StringTable.oh(-2068239092)))
+                                    {
+                                        continue;
+                                    }
+                                    string[] parts = new string[] { str, string.Format(StringTable.oh(-2068239100), current.Value) };
+                                    str = string.Concat(parts);
+                                    str = str.Trim();
+                                }
+                            }
+                            finally
+                            {
+                                if (enumerator is IDisposable disposable)
+                                {
+                                    disposable.Dispose();
+                                }
+                            }
+                        }
+                        else
+                        {
+                            str = cryptoLicense.ParseUserData(StringTable.oh(-2068239084))[StringTable.oh(-2068238100)].ToString();
+                        }
+                    }
+                }
+                else
+                {
+                    str = StringTable.oh(-2068238869);
+                }
+            }
+            catch (Exception exception)
+            {
+                DjController.logger.Error(exception);
+            }
+        }
+        finally
+        {
+            cryptoLicense.Dispose();
+        }
+        return str;
+    }
+
+    /// <summary>
+    /// Like GetRegisteredUser, but it falls back to the last value that contains the marker. When
+    /// no value matches, it returns an empty string.
+    /// </summary>
+    public static string GetLicenseOwner()
+    {
+        string str = string.Empty;
+        LogicNP.CryptoLicensing.CryptoLicense cryptoLicense = new LogicNP.CryptoLicensing.CryptoLicense();
+        try
+        {
+            try
+            {
+                cryptoLicense.ValidationKey = DjController.GetValidationKey();
+                cryptoLicense.StorageMode = (LicenseStorageMode)2;
+                cryptoLicense.Load();
+                if (!cryptoLicense.IsEvaluationLicense())
+                {
+                    if (cryptoLicense.HasUserData)
+                    {
+                        Hashtable hashtables = cryptoLicense.ParseUserData(StringTable.oh(-2068239084));
+                        if (!hashtables.Contains(StringTable.oh(-2068239041)))
+                        {
+                            IDictionaryEnumerator enumerator = hashtables.GetEnumerator();
+                            try
+                            {
+                                while (enumerator.MoveNext())
+                                {
+                                    DictionaryEntry current = (DictionaryEntry)enumerator.Current;
+                                    if (!current.Value.ToString().Contains(StringTable.oh(-2068239092)))
+                                    {
+                                        continue;
+                                    }
+                                    str = current.Value.ToString();
+                                }
+                            }
+                            finally
+                            {
+                                if (enumerator is IDisposable disposable)
+                                {
+                                    disposable.Dispose();
+                                }
+                            }
+                        }
+                        else
+                        {
+                            str = cryptoLicense.ParseUserData(StringTable.oh(-2068239084))[StringTable.oh(-2068239041)].ToString();
+                        }
+                    }
+                }
+                else
+                {
+                    str = StringTable.oh(-2068238869);
+                }
+            }
+            catch (Exception exception)
+            {
+                DjController.logger.Error(exception);
+            }
+        }
+        finally
+        {
+            cryptoLicense.Dispose();
+        }
+        return str;
+    }
+
+    public static string GetMachineCode()
+    {
+        LogicNP.CryptoLicensing.CryptoLicense cryptoLicense = new LogicNP.CryptoLicensing.CryptoLicense();
+        string localMachineCodeAsString = cryptoLicense.GetLocalMachineCodeAsString();
+        cryptoLicense.Dispose();
+        return localMachineCodeAsString;
+    }
+
+    /// <summary>
+    /// Acts only while a tab's fader playlist is running, so calling it twice is harmless.
+    /// </summary>
+    public void StopAllPlayers()
+    {
+        if (this.GetIsTabPending())
+        {
+            DjController.GetInstance().GetAudioEngine().StopSound(0);
+            DjController.GetInstance().GetAudioEngine().StopSound(1);
+            DjController.GetInstance().GetAudioEngine().PlayListStop(0, true);
+            this.SetIsTabPending(false);
+            DjController.GetInstance().GetAudioEngine().Fader.Exit();
+        }
+    }
+
+    public static string FormatDuration(TimeSpan duration)
+    {
+        if (duration.Hours > 0)
+        {
+            return string.Format(StringTable.oh(-2068239061), duration.Hours, duration.Minutes, duration.Seconds);
+        }
+        return string.Format(StringTable.oh(-2068239018), duration.Minutes, duration.Seconds);
+    }
+
+    public static void LogInfo(string message)
+    {
+        DjController.logger.Info(message);
+    }
+
+    public static void LogFormat(string format, object[] args)
+    {
+        DjController.LogInfo(string.Format(format, args));
+    }
+
+    /// <summary>
+    /// Works on a clone of the playlist, so items can change the shared list while they are being
+    /// armed. Returns true if at least one item in state 0 was armed.
+    /// </summary>
+    public bool ArmTracks(bool fadeOut, int fadeStep)
+    {
+        bool flag = false;
+        foreach (IJingleItem item in (ArrayList)DjController.GetPlaylistItems().Clone())
+        {
+            if ((int)item.__n608abfdf820aa343f843d6d0() != 0)
+            {
+                continue;
+            }
+            item.__n608abfdf820aa343f843d6d0(fadeOut, fadeStep);
+            flag = true;
+        }
+        return flag;
+    }
+
+    public static Dictionary<string, List<IJingleItem>> GetTracksByTab()
+    {
+        Dictionary<string, List<IJingleItem>> strs = new Dictionary<string, List<IJingleItem>>();
+        // Assumes the main form is open, the tab control exists, and each of the first
+        // NumberOfTabs pages holds a JingleDeckPanel as its first control. Otherwise this throws.
+        // Two tabs with the same title make Add throw.
+        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
+        {
+            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
+            strs.Add(item.TabPages[i].Text, controlPage.GetButtonItems());
+        }
+        return strs;
+    }
+
+    public static List<IJingleItem> GetAllTracks()
+    {
+        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        List<IJingleItem> mediaItems = new List<IJingleItem>();
+        for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
+        {
+            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
+            mediaItems.AddRange(controlPage.GetButtonItems());
+        }
+        // Also stores the gathered items as the shared deck list.
+        DjController.SetDecks(mediaItems);
+        return mediaItems;
+    }
+
+    public static List<SoundButton> GetAllClips()
+    {
+        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        List<SoundButton> idsAndState = new List<SoundButton>();
+        for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
+        {
+            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
+            idsAndState.AddRange(controlPage.GetButtons());
+        }
+        // This overload replaces the shared button list, not the deck list.
+        DjController.SetDecks(idsAndState);
+        return idsAndState;
+    }
+
+    public static string GetTabTitle(int index)
+    {
+        return (Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl).TabPages[index].Text;
+    }
+
+    /// <summary>
+    /// Copies the collection file and each tab's existing files into per-tab folders. A folder name
+    /// is the tab title with invalid characters removed and spaces and dots turned into
+    /// underscores, so "Show 1.0" becomes "Show_1_0". Existing files are kept and logged unless
+    /// overwrite is set.
+    /// </summary>
+    public static void ExportCollection(string targetDirectory, bool overwrite)
+    {
+        Directory.CreateDirectory(targetDirectory);
+        string path = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).qi;
+        if (File.Exists(path))
+        {
+            string str = System.IO.Path.Combine(targetDirectory, System.IO.Path.GetFileName(path));
+            if (File.Exists(str) && !overwrite)
+            {
+                DjController.logger.Info(StringTable.oh(-2068238982) + str);
+            }
+            else
+            {
+                File.Copy(path, str, overwrite);
+            }
+        }
+        foreach (KeyValuePair<string, List<IJingleItem>> mediaItemsForAllTabs in DjController.GetTracksByTab())
+        {
+            foreach (IJingleItem mediaItem in mediaItemsForAllTabs.Value)
+            {
+                string str1 = System.IO.Path.Combine(targetDirectory, string.Join(string.Empty, mediaItemsForAllTabs.Key.Split(System.IO.Path.GetInvalidFileNameChars())).Replace(' ', '_').Replace('.', '_'));
+                if (string.IsNullOrEmpty(mediaItem.Path))
+                {
+                    continue;
+                }
+                // The folder is created only for tabs that have at least one item with a path, so
+                // tabs with no paths get no folder.
+                Directory.CreateDirectory(str1);
+                if (File.Exists(mediaItem.Path))
+                {
+                    string fileName = System.IO.Path.GetFileName(mediaItem.Path);
+                    string str2 = System.IO.Path.Combine(str1, fileName);
+                    if (File.Exists(str2) && !overwrite)
+                    {
+                        DjController.logger.Info(StringTable.oh(-2068238982) + str2);
+                    }
+                    else
+                    {
+                        DjController.logger.Info(string.Concat(new string[] { StringTable.oh(-2068239211), mediaItem.Path, StringTable.oh(-2068239231), str2 }));
+                        File.Copy(mediaItem.Path, str2, overwrite);
+                    }
+                }
+                else
+                {
+                    DjController.logger.Info(StringTable.oh(-2068239172) + mediaItem.Path);
+                }
+            }
+        }
+    }
+
+    public static void RefreshTabs()
+    {
+        DjController.TabHolder holder = new DjController.TabHolder();
+        holder.Tabs = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        DjController.GetTagCache().Clear();
+        Task.Run(new Action(holder.apz)).Wait();
+    }
+
+    /// <summary>
+    /// Adds up byte totals per extension along with an overall total and a file count. Each missing
+    /// file adds one to a missing count and gets its own entry keyed by tab, title and path.
+    /// </summary>
+    public static Dictionary<string, object> BuildTagSummary()
+    {
+        Dictionary<string, object> strs = new Dictionary<string, object>();
+        foreach (IJingleItem allMediaItem in DjController.GetAllTracks())
+        {
+            if (string.IsNullOrEmpty(allMediaItem.Path))
+            {
+                continue;
+            }
+            if (File.Exists(allMediaItem.Path))
+            {
+                string str = System.IO.Path.GetExtension(allMediaItem.Path).ToLower();
+                DjController.AddToTotal(strs, str, (long)(new FileInfo(allMediaItem.Path).Length));
+                DjController.AddToTotal(strs, StringTable.oh(-2068239196), (new FileInfo(allMediaItem.Path).Length));
+                DjController.AddToTotal(strs, StringTable.oh(-2068239147), (long)1);
+            }
+            else
+            {
+                DjController.AddToTotal(strs, StringTable.oh(-2068239112), (long)1);
+                DjController.AddToTotal(strs, StringTable.oh(-2068239136) + DjController.GetTabTitle(allMediaItem.DeckIndex) + StringTable.oh(-2068239339) + allMediaItem.Title + StringTable.oh(-2068239339) + allMediaItem.Path, (long)1);
+            }
+        }
+        return strs;
+    }
+
+    private static void AddToTotal(Dictionary<string, object> totals, string key, long amount)
+    {
+        if (totals.ContainsKey(key))
+        {
+            totals.TryGetValue(key, out var value);
+            // The stored value must be a boxed long, because unboxing as (long) fails for any
+            // other numeric type.
+            totals[key] = (long)value + amount;
+            return;
+        }
+        totals.Add(key, amount);
+    }
+
+    /// <summary>
+    /// Adds up the per-tab results of RelinkMissingFiles; whether files are changed or only counted
+    /// depends on relink.
+    /// </summary>
+    public static int CountMatches(string path, bool relink)
+    {
+        int totalItems = 0;
+        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
+        {
+            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
+            totalItems += controlPage.RelinkMissingFiles(path, relink);
+        }
+        return totalItems;
+    }
+
+    public static void ReloadAllTabs()
+    {
+        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
+        {
+            (item.TabPages[i].Controls[0] as JingleDeckPanel).RefreshButtonStates();
+        }
+    }
+
+    /// <summary>
+    /// Returns true only if the clipboard text parses as ButtonSettings; any parse error counts as
+    /// false.
+    /// </summary>
+    public static bool IsClipboardJson()
+    {
+        bool flag;
+        try
+        {
+            JsonConvert.DeserializeObject<ButtonSettings>(Clipboard.GetText());
+            flag = true;
+        }
+        catch (Exception)
+        {
+            flag = false;
+        }
+        return flag;
+    }
+
+    /// <summary>
+    /// Borrows a free player to read the tags and closes it afterwards. If every player is busy,
+    /// player is -1 and the engine call works on that index.
+    /// </summary>
+    public static Dictionary<string, string> ReadTags(string path)
+    {
+        Dictionary<string, string> strs = new Dictionary<string, string>();
+        short player = DjController.GetInstance().NextPlayer();
+        DjController.GetInstance().GetAudioEngine().LoadSound(player, path, true);
+        DjController.GetInstance().GetAudioEngine().TagsReader.ALL_AnalyzeSoundOnPlayer(player);
+        strs.Add(StringTable.oh(-2068239345), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ARTIST));
+        strs.Add(StringTable.oh(-2068239300), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ALBUM));
+        strs.Add(StringTable.oh(-2068239320), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_TITLE));
+        DjController.GetInstance().GetAudioEngine().CloseSound(player);
+        return strs;
+    }
+
+    private sealed partial class TabHolder
+    {
+        public TabControl Tabs;
+
+        public TabHolder()
+        {
+        }
+    }
+
+    private delegate void TrackAction(IJingleItem track);
+
+    private delegate void FadeAction(short player, IJingleItem track, int fadeStep);
+
+    private delegate void StopFadeAction(short player, IJingleItem track, int fadeStep);
+
+    private delegate void PauseAction(short player, IJingleItem track);
+
+    private delegate bool TryLoadAction(IJingleItem track, short player);
+}
