@@ -626,7 +626,7 @@ public sealed partial class DjController
     /// </summary>
     public void FadeInTrack(IJingleItem track)
     {
-        track.__ne19bc401a3cb6adba093d4fc(false);
+        track.IsDucked = false;
         (new DjController.TrackAction(this.UnduckTrack)).BeginInvoke(track, null, null);
     }
 
@@ -636,7 +636,7 @@ public sealed partial class DjController
     /// </summary>
     public void FadeOutTrack(IJingleItem track)
     {
-        track.__ne19bc401a3cb6adba093d4fc(true);
+        track.IsDucked = true;
         (new DjController.TrackAction(this.DuckTrack)).BeginInvoke(track, null, null);
     }
 
@@ -673,7 +673,7 @@ public sealed partial class DjController
         }
         this.GetAudioEngine().StopSound(player);
         this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, 100f, enumVolumeScales.SCALE_LINEAR);
-        track.__n608abfdf820aa343f843d6d0();
+        track.Stop();
     }
 
     /// <summary>
@@ -704,7 +704,7 @@ public sealed partial class DjController
             (new DjController.TryLoadAction(this.PlayTrackOnDeck)).BeginInvoke(track, player, null, null);
             return true;
         }
-        track.__n608abfdf820aa343f843d6d0(DjController.GetIsShuttingDown());
+        track.Stop(DjController.GetIsShuttingDown());
         return true;
     }
 
@@ -783,7 +783,7 @@ public sealed partial class DjController
         }
         else
         {
-            track.__n608abfdf820aa343f843d6d0(DjController.GetIsShuttingDown());
+            track.Stop(DjController.GetIsShuttingDown());
         }
         return true;
     }
@@ -1104,11 +1104,11 @@ public sealed partial class DjController
         bool flag = false;
         foreach (IJingleItem item in (ArrayList)DjController.GetPlaylistItems().Clone())
         {
-            if ((int)item.__n608abfdf820aa343f843d6d0() != 0)
+            if ((int)item.State != 0)
             {
                 continue;
             }
-            item.__n608abfdf820aa343f843d6d0(fadeOut, fadeStep);
+            item.Stop(fadeOut, fadeStep);
             flag = true;
         }
         return flag;

@@ -576,7 +576,7 @@ public sealed class JingleDeckPanel : UserControl
                     AllowDrop = true
                 };
                 deckButton.Click += TableButton_Click;
-                deckButton.AddStateChanged(new ButtonActionCallback(DeckButton_StatusUpdate));
+                deckButton.StateChanged += new ButtonActionCallback(DeckButton_StatusUpdate);
                 deckButton.DragDrop += TableButton_DragDrop;
                 deckButton.DragEnter += TableButton_DragEnter;
                 deckButton.DragOver += TableButton_DragOver;
@@ -756,7 +756,7 @@ public sealed class JingleDeckPanel : UserControl
                 dropDeckButton.TextAlignment = source.TextAlignment;
                 dropDeckButton.Status = source.Status;
 
-                source.Clear();
+                source.ClearTags();
             }
             // From desktop
             else if (e.Data.GetData(DataFormats.FileDrop) != null)
@@ -777,7 +777,7 @@ public sealed class JingleDeckPanel : UserControl
         {
             MessageBox.Show(string.Format("{0}{0}Reason: {1}", Environment.NewLine, ex.Message),
                 Resources.PlaybackErrorCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
-            dropDeckButton.Clear();
+            dropDeckButton.ClearTags();
 
             var form = FindForm();
             if (form != null)
@@ -836,14 +836,14 @@ public sealed class JingleDeckPanel : UserControl
                     {
                         var DeckButton = (IJingleItem)sender;
                         DeckButton.StatusText = string.Empty;
-                        DeckButton.Paused = false;
+                        DeckButton.IsDucked = false;
                         DjController.GetPlaylistItems().Remove(sender);
 
                         if (DeckButton.PlayMode == JinglePlayType.Duck)
                         {
                             foreach (IJingleItem deckButton in DjController.GetPlaylistItems())
                             {
-                                if (deckButton.State == JingleState.Stopped && deckButton.Paused)
+                                if (deckButton.State == JingleState.Stopped && deckButton.IsDucked)
                                 {
                                     DjController.GetInstance().FadeInTrack(deckButton);
                                 }
@@ -938,7 +938,7 @@ public sealed class JingleDeckPanel : UserControl
                         ((ToolStripMenuItem)item).Enabled = true;
                 }
 
-                if (DeckButton.IsSilentTrimmedAudio())
+                if (DeckButton.IsHighlighted)
                 {
                     MenuItemFadeOut.Enabled = true;
                 }
@@ -1011,7 +1011,7 @@ public sealed class JingleDeckPanel : UserControl
         {
             MessageBox.Show("Failed to select audio file. Please try again with a different file!",
                 "Error while selecting audio file: " + ex.Message);
-            DeckButton.Clear();
+            DeckButton.ClearTags();
         }
     }
 
@@ -1086,14 +1086,14 @@ public sealed class JingleDeckPanel : UserControl
 
     private void MenuItemEmptyTitle_Click(System.Object sender, System.EventArgs e)
     {
-        ((SoundButton)ContextMenuStrip1.SourceControl).Clear();
+        ((SoundButton)ContextMenuStrip1.SourceControl).ClearTags();
         DjController.SetIsBusy(true);
     }
 
     private void MenuItem1_Click_1(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
-        DeckButton.Clear();
+        DeckButton.ClearTags();
         DeckButton.UseForGlobalFade = true;
 
         DeckButton.Title = Resources.Fading;

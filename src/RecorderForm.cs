@@ -155,9 +155,8 @@ public sealed partial class RecorderForm : Form
         toolStripStatusLabel1.Text = "Recording...";
         audioSoundRecorder1.EncodeFormatForRecording = enumEncodingFormats.ENCODING_FORMAT_MP3;
         audioSoundRecorder1.EncodeMp3Mode = enumMp3EncodeModes.MP3_ENCODE_CBR;
-        // The combo text is parsed as a whole number, so a text with a unit or description after
-        // the number cannot be converted.
-        audioSoundRecorder1.EncodeMp3CBR = Convert.ToInt32(comboBoxMp3CbrBitrate.Text);
+        // The bitrate is the number that each listed item begins with, e.g. "160 Kbps (CD Quality)".
+        audioSoundRecorder1.EncodeMp3CBR = Convert.ToInt32(comboBoxMp3CbrBitrate.Text.Split(' ')[0]);
 
         short format = (short)comboBoxWavFormat.SelectedIndex;
 
@@ -233,8 +232,7 @@ public sealed partial class RecorderForm : Form
         Jingle.Properties.Settings.Default.AudioRecDevice = comboBoxInputDevice.SelectedIndex;
         Jingle.Properties.Settings.Default.AudioRecChannel = comboBoxChannel.SelectedIndex;
         Jingle.Properties.Settings.Default.AudioRecFormat = comboBoxWavFormat.SelectedIndex;
-        // SelectedText is the highlighted part of the edit text, not the selected item.
-        Jingle.Properties.Settings.Default.AudioRecMp3CBRBitrate = comboBoxMp3CbrBitrate.SelectedText;
+        Jingle.Properties.Settings.Default.AudioRecMp3CBRBitrate = comboBoxMp3CbrBitrate.Text;
         Jingle.Properties.Settings.Default.Save();
     }
 
@@ -260,6 +258,6 @@ public sealed partial class RecorderForm : Form
         comboBoxInputDevice.SelectedIndex = Jingle.Properties.Settings.Default.AudioRecDevice;
         comboBoxChannel.SelectedIndex = Jingle.Properties.Settings.Default.AudioRecChannel;
         comboBoxWavFormat.SelectedIndex = Jingle.Properties.Settings.Default.AudioRecFormat;
-        comboBoxMp3CbrBitrate.SelectedText = Jingle.Properties.Settings.Default.AudioRecMp3CBRBitrate;
+        comboBoxMp3CbrBitrate.Text = Jingle.Properties.Settings.Default.AudioRecMp3CBRBitrate;
     }
 }

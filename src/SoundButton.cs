@@ -171,7 +171,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         if (this._eventButtonClick != null)
         {
-            this.currentStatus = e.ButtonStatus;
+            this.currentStatus = e.PlayState;
             this._eventButtonClick(this, e);
         }
     }
@@ -203,7 +203,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
             StartPosition = 0;
             string duration = PlayerMgr.GetAudioEngine().GetFormattedSoundFileDuration(sPath);
 
-            ClipDuration = Regex.Replace(duration, "\\.*[0-9]*", string.Empty);
+            ClipDuration = Regex.Replace(duration, "\\.[0-9]*", string.Empty);
 
             // The tag read borrows a player and closes it afterwards. The title is replaced only
             // when some tag was found.
@@ -1223,7 +1223,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         else
         {
             string result2 = PlayerMgr.GetAudioEngine().GetFormattedSoundFileDuration(Path);
-            ClipDuration = Regex.Replace(result2, "\\.*[0-9]*", string.Empty);
+            ClipDuration = Regex.Replace(result2, "\\.[0-9]*", string.Empty);
         }
         Refresh();
         DjController.SetIsBusy(true);

@@ -1,0 +1,17 @@
+/// <summary>
+/// Sorts the keys of DjController.BuildTagSummary for FileCopyForm: file-type keys (an extension)
+/// and the others, whose missing-file entries are shown without their prefix.
+/// </summary>
+internal static class bu
+{
+    public static bool zw(string key)
+    {
+        return key.StartsWith(".");
+    }
+
+    public static string ayt(string key)
+    {
+        string prefix = StringTable.oh(-2068239136);
+        return key.StartsWith(prefix) ? key.Substring(prefix.Length) : key;
+    }
+}

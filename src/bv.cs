@@ -1,0 +1,18 @@
+using System;
+
+/// <summary>
+/// Formats a byte count in a binary unit with a numeric format.
+/// </summary>
+internal static class bv
+{
+    public enum bw
+    {
+        Megabytes = 2,
+        Gigabytes = 3
+    }
+
+    public static string zx(long bytes, bw unit, string format)
+    {
+        return (bytes / Math.Pow(1024, (int)unit)).ToString(format);
+    }
+}
