@@ -164,8 +164,8 @@ public sealed class SoundButton : DialogButton, IJingleItem
     }
 
     /// <summary>
-    /// If there are no subscribers, nothing is stored here. The State setter stores the value
-    /// itself right after this call.
+    /// If there are no subscribers, nothing is stored here. The State setter has stored the value
+    /// itself right before this call.
     /// </summary>
     private void OnStateChanged(PlaybackStateEventArgs e)
     {
@@ -726,11 +726,10 @@ public sealed class SoundButton : DialogButton, IJingleItem
         }
         set
         {
-            // OnStateChanged already stores the new state before it calls the handlers, so
-            // subscribers read the new State. When nothing is subscribed, only the next line
-            // stores it.
-            this.OnStateChanged(new PlaybackStateEventArgs(value));
+            // The new state is stored before the handlers run, so subscribers read the new State
+            // and a state that a handler sets in turn (Ending to Stopped) is the one that stays.
             this.currentStatus = value;
+            this.OnStateChanged(new PlaybackStateEventArgs(value));
         }
     }
 

@@ -93,7 +93,8 @@ internal static class Ui
     public static void Menu(SoundButton button, string text)
     {
         ContextMenuStrip menu = button.ContextMenuStrip;
-        menu.Show(button, 5, 5);
+        const int WM_CONTEXTMENU = 0x007B;
+        Ui.Call(button, "WndProc", Message.Create(button.Handle, WM_CONTEXTMENU, button.Handle, new IntPtr(-1)));
         ToolStripMenuItem item = Items(menu.Items).First(i => i.Text == text);
         item.PerformClick();
         menu.Close();
