@@ -280,6 +280,7 @@ public sealed partial class MainForm : Form
     {
         if (disposing)
         {
+            this.audioEngine.SoundDone -= new AudioDjStudio.AudioDjStudio.SoundDoneEventHandler(this.AudioEngine_SoundDone);
             DjController.GetInstance().RemovePlaybackHandler(new PlaybackEventHandler(this.Controller_PlaybackEnded));
             if (this.components != null)
             {

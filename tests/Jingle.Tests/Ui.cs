@@ -26,6 +26,9 @@ internal static class Ui
             open.Dispose();
         }
         DjController.GetPlaylistItems().Clear();
+        answerer?.Dispose();
+        answerer = null;
+        answers.Clear();
         MainForm form = new MainForm();
         DjController.SetIsShuttingDown(false);
         DjController.SetIsStartupDone(false);
@@ -119,22 +122,33 @@ internal static class Ui
         Pump();
     }
 
+    private static readonly Queue<Action<Form>> answers = new Queue<Action<Form>>();
+
+    private static readonly HashSet<Form> answered = new HashSet<Form>();
+
+    private static System.Windows.Forms.Timer answerer;
+
     /// <summary>
-    /// Answers the next modal window to come up, from within its own message loop.
+    /// Answers the next modal window to come up, from within its own message loop; answers given
+    /// in a row go to the windows in the order they come up.
     /// </summary>
     public static void Answer(Action<Form> answer)
     {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-        timer.Tick += (sender, e) =>
+        answers.Enqueue(answer);
+        if (answerer == null)
         {
-            Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible);
-            if (dialog != null)
+            answerer = new System.Windows.Forms.Timer { Interval = 50 };
+            answerer.Tick += (sender, e) =>
             {
-                timer.Dispose();
-                answer(dialog);
-            }
-        };
-        timer.Start();
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible && !answered.Contains(f));
+                if (dialog != null && answers.Count > 0)
+                {
+                    answered.Add(dialog);
+                    answers.Dequeue()(dialog);
+                }
+            };
+            answerer.Start();
+        }
     }
 
     public static void Answer(DialogResult result)
@@ -142,9 +156,14 @@ internal static class Ui
         Answer(dialog => dialog.DialogResult = result);
     }
 
-    public static T Find<T>(Control parent, string name) where T : Control
+    public static bool Answered
     {
-        return (T)parent.Controls.Find(name, true)[0];
+        get { return answers.Count == 0; }
+    }
+
+    public static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
     }
 
     public static object Call(object target, string method, params object[] args)
