@@ -152,19 +152,13 @@ namespace AudioDjStudio
 
         public enumErrorCodes CloseSound(short nPlayerIndex)
         {
-            Player player = this.Get(nPlayerIndex);
-            if (player == null)
-            {
-                return enumErrorCodes.ERR_INVALID_PLAYER;
-            }
-            lock (player)
+            return this.With(nPlayerIndex, player =>
             {
                 Halt(player);
                 player.Path = null;
                 player.Duration = 0;
                 player.Status = enumPlayerStatus.SOUND_NONE;
-            }
-            return enumErrorCodes.ERR_NOERROR;
+            });
         }
 
         public enumPlayerStatus GetPlayerStatus(short nPlayerIndex)
@@ -225,12 +219,7 @@ namespace AudioDjStudio
 
         public enumErrorCodes PauseSound(short nPlayerIndex)
         {
-            Player player = this.Get(nPlayerIndex);
-            if (player == null)
-            {
-                return enumErrorCodes.ERR_INVALID_PLAYER;
-            }
-            lock (player)
+            return this.With(nPlayerIndex, player =>
             {
                 if (player.Status == enumPlayerStatus.SOUND_PLAYING)
                 {
@@ -240,40 +229,24 @@ namespace AudioDjStudio
                     player.Clock.Reset();
                     player.Status = enumPlayerStatus.SOUND_PAUSED;
                 }
-            }
-            return enumErrorCodes.ERR_NOERROR;
+            });
         }
 
         public enumErrorCodes ResumeSound(short nPlayerIndex)
         {
-            Player player = this.Get(nPlayerIndex);
-            if (player == null)
-            {
-                return enumErrorCodes.ERR_INVALID_PLAYER;
-            }
-            lock (player)
+            return this.With(nPlayerIndex, player =>
             {
                 if (player.Status == enumPlayerStatus.SOUND_PAUSED)
                 {
                     player.Status = enumPlayerStatus.SOUND_PLAYING;
                     this.Run(nPlayerIndex, player);
                 }
-            }
-            return enumErrorCodes.ERR_NOERROR;
+            });
         }
 
         public enumErrorCodes StopSound(short nPlayerIndex)
         {
-            Player player = this.Get(nPlayerIndex);
-            if (player == null)
-            {
-                return enumErrorCodes.ERR_INVALID_PLAYER;
-            }
-            lock (player)
-            {
-                Halt(player);
-            }
-            return enumErrorCodes.ERR_NOERROR;
+            return this.With(nPlayerIndex, Halt);
         }
 
         public float StreamVolumeDirectSoundBufferGet(short nPlayerIndex, enumVolumeScales nScaleType)
@@ -298,20 +271,14 @@ namespace AudioDjStudio
         /// </summary>
         public enumErrorCodes PlayListAddItem(short nPlayerIndex, string strFilePathname, int nPosition)
         {
-            Player player = this.Get(nPlayerIndex);
-            if (player == null)
-            {
-                return enumErrorCodes.ERR_INVALID_PLAYER;
-            }
-            lock (player)
+            return this.With(nPlayerIndex, player =>
             {
                 player.PlayList.Insert(Math.Min(Math.Max(0, nPosition), player.PlayList.Count), strFilePathname);
                 if (player.PlayListRunning && !IsBusy(player))
                 {
                     this.PlayNext(nPlayerIndex, player);
                 }
-            }
-            return enumErrorCodes.ERR_NOERROR;
+            });
         }
 
         /// <summary>
@@ -319,12 +286,7 @@ namespace AudioDjStudio
         /// </summary>
         public enumErrorCodes PlayListExecute(short nPlayerIndex, bool bFromStart)
         {
-            Player player = this.Get(nPlayerIndex);
-            if (player == null)
-            {
-                return enumErrorCodes.ERR_INVALID_PLAYER;
-            }
-            lock (player)
+            return this.With(nPlayerIndex, player =>
             {
                 player.PlayListRunning = true;
                 if (bFromStart)
@@ -335,8 +297,7 @@ namespace AudioDjStudio
                 {
                     this.PlayNext(nPlayerIndex, player);
                 }
-            }
-            return enumErrorCodes.ERR_NOERROR;
+            });
         }
 
         /// <summary>
@@ -344,12 +305,7 @@ namespace AudioDjStudio
         /// </summary>
         public enumErrorCodes PlayListStop(short nPlayerIndex, bool bClearList)
         {
-            Player player = this.Get(nPlayerIndex);
-            if (player == null)
-            {
-                return enumErrorCodes.ERR_INVALID_PLAYER;
-            }
-            lock (player)
+            return this.With(nPlayerIndex, player =>
             {
                 player.PlayListRunning = false;
                 Halt(player);
@@ -358,8 +314,7 @@ namespace AudioDjStudio
                     player.PlayList.Clear();
                     player.PlayListIndex = -1;
                 }
-            }
-            return enumErrorCodes.ERR_NOERROR;
+            });
         }
 
         /// <summary>
