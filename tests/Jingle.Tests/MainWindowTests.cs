@@ -149,6 +149,34 @@ public class MainWindowTests
         }
     }
 
+    private static void PointAt(TabControl tabs, int tab)
+    {
+        System.Drawing.Rectangle header = tabs.GetTabRect(tab);
+        Cursor.Position = tabs.PointToScreen(new System.Drawing.Point(header.X + header.Width / 2, header.Y + header.Height / 2));
+    }
+
+    [Fact]
+    public void ARightDraggedTabMovesAndADraggedButtonSwitchesTabs()
+    {
+        using (MainForm form = Ui.Open())
+        {
+            TabControl tabs = Ui.Tabs(form);
+            TabPage first = tabs.TabPages[0];
+            PointAt(tabs, 0);
+            Ui.Call(tabs, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0));
+            PointAt(tabs, 2);
+            Ui.Call(tabs, "OnDragDrop", new DragEventArgs(new DataObject(first), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            Assert.Same(first, tabs.TabPages[2]);
+            Assert.Equal(2, first.Tag);
+            Assert.Equal(0, tabs.TabPages[0].Tag);
+            Assert.True(DjController.GetIsBusy());
+
+            PointAt(tabs, 4);
+            Ui.Call(tabs, "OnDragOver", new DragEventArgs(new DataObject(Ui.Buttons(form, 2)[0]), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None));
+            Assert.Equal(4, tabs.SelectedIndex);
+        }
+    }
+
     private static bool Key(MainForm form, Keys key)
     {
         return (bool)Ui.Call(form, "ProcessCmdKey", new Message(), key);

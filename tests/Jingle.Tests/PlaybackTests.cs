@@ -135,20 +135,38 @@ public class PlaybackTests
     }
 
     [Fact]
-    public void WithFadeOutOnAStopFadesBeforeTheButtonGoesIdle()
+    public void FadesFollowTheControllerOrTheButtonsOwnOverride()
     {
         using (MainForm form = Ui.Open())
         {
+            string clip = Ui.Wav("fade.wav", 0, 5, 0);
+            SoundButton fadeIn = Ui.Assign(Ui.Buttons(form)[0], clip, s =>
+            {
+                s["FadeInOverride"] = true;
+                s["FadeInOverrideDuration"] = 5;
+            });
+            Ui.Click(fadeIn);
+            Assert.True(Volume(fadeIn) < 100f);
+            Ui.WaitUntil(() => Volume(fadeIn) == 100f);
+
+            SoundButton fadeOut = Ui.Assign(Ui.Buttons(form)[1], clip, s =>
+            {
+                s["FadeOutOverride"] = true;
+                s["FadeOutOverrideDuration"] = 2;
+            });
+            Ui.Click(fadeOut);
+            short player = fadeOut.PlayerID;
+            Ui.Click(fadeOut);
+            Assert.Equal(JingleState.FadingOut, fadeOut.State);
+            Assert.Equal(Resources.Fading, fadeOut.StatusText);
+            Ui.WaitUntil(() => fadeOut.State == JingleState.Stopped);
+            Assert.Equal(enumPlayerStatus.SOUND_STOPPED, DjController.GetInstance().GetAudioEngine().GetPlayerStatus(player));
+
             DjController.SetIsShuttingDown(true);
             DjController.SetDefaultTab(2);
-            SoundButton button = Ui.Assign(Ui.Buttons(form)[0], Ui.Wav("fade.wav", 0, 5, 0));
-            Ui.Click(button);
-            short player = button.PlayerID;
-            Ui.Click(button);
-            Assert.Equal(JingleState.FadingOut, button.State);
-            Assert.Equal(Resources.Fading, button.StatusText);
-            Ui.WaitUntil(() => button.State == JingleState.Stopped);
-            Assert.Equal(enumPlayerStatus.SOUND_STOPPED, DjController.GetInstance().GetAudioEngine().GetPlayerStatus(player));
+            Ui.Click(fadeIn);
+            Assert.Equal(JingleState.FadingOut, fadeIn.State);
+            Ui.WaitUntil(() => fadeIn.State == JingleState.Stopped);
         }
     }
 
