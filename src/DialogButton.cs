@@ -81,6 +81,18 @@ public class DialogButton : Button
         set { this.statusIconAlignment = value; this.Invalidate(); }
     }
 
+    /// <summary>
+    /// A middle click clicks the button as well; the sound buttons pause and resume on it.
+    /// </summary>
+    protected override void OnMouseUp(MouseEventArgs mevent)
+    {
+        base.OnMouseUp(mevent);
+        if (mevent.Button == MouseButtons.Middle && this.ClientRectangle.Contains(mevent.Location))
+        {
+            this.OnClick(System.EventArgs.Empty);
+        }
+    }
+
     protected override void OnPaint(PaintEventArgs e)
     {
         Graphics g = e.Graphics;

@@ -44,12 +44,12 @@ public class PlaybackTests
         {
             SoundButton button = Ui.Assign(Ui.Buttons(form)[0], Ui.Wav("pause.wav", 0, 5, 0));
             Ui.Click(button);
-            Ui.Click(button, MouseButtons.Middle);
+            Ui.MiddleClick(button);
             Assert.Equal(JingleState.Paused, button.State);
             Assert.Equal(enumPlayerStatus.SOUND_PAUSED, Engine(button));
             Assert.Equal(Resources.Paused, button.StatusText);
 
-            Ui.Click(button, MouseButtons.Middle);
+            Ui.MiddleClick(button);
             Assert.Equal(JingleState.Playing, button.State);
             Assert.Equal(enumPlayerStatus.SOUND_PLAYING, Engine(button));
         }

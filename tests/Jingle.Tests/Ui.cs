@@ -82,10 +82,18 @@ internal static class Ui
         return button;
     }
 
-    public static void Click(SoundButton button, MouseButtons mouse = MouseButtons.Left)
+    public static void Click(SoundButton button)
     {
-        button.LastMouseButton = mouse;
+        button.LastMouseButton = MouseButtons.Left;
         button.PerformClick();
+        Pump();
+    }
+
+    public static void MiddleClick(SoundButton button)
+    {
+        MouseEventArgs click = new MouseEventArgs(MouseButtons.Middle, 1, 5, 5, 0);
+        Call(button, "OnMouseDown", click);
+        Call(button, "OnMouseUp", click);
         Pump();
     }
 
