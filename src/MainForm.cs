@@ -100,6 +100,7 @@ public sealed partial class MainForm : Form
     public void SaveCollection(string path)
     {
         SavedTabs saved = new SavedTabs { Items = new ArrayList() };
+        JArray items = new JArray();
         for (int i = 0; i < this.deckTabs.TabPages.Count; i++)
         {
             DeckTab tab = new DeckTab();
@@ -107,10 +108,6 @@ public sealed partial class MainForm : Form
             tab.SetTabName(this.deckTabs.TabPages[i].Text);
             tab.SetTabTracks(((JingleDeckPanel)this.deckTabs.TabPages[i].Controls[0]).GetButtonItems());
             saved.Items.Add(tab);
-        }
-        JArray items = new JArray();
-        foreach (DeckTab tab in saved.Items)
-        {
             JArray tracks = new JArray();
             foreach (IJingleItem track in tab.GetTabTracks())
             {

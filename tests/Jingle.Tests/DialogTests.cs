@@ -36,11 +36,6 @@ public class DialogTests
         }
     }
 
-    private static T Control<T>(RecorderForm recorder, string name) where T : Control
-    {
-        return Ui.Field<T>(recorder, name);
-    }
-
     [Fact]
     public void TheRecorderRecordsToAFileAndStops()
     {
@@ -51,14 +46,14 @@ public class DialogTests
         {
             recorder.Show(form);
             Ui.Pump();
-            Control<TextBox>(recorder, "textBoxFilepath").Text = path;
-            Control<Button>(recorder, "buttonStartRecording").PerformClick();
+            Ui.Field<TextBox>(recorder, "textBoxFilepath").Text = path;
+            Ui.Field<Button>(recorder, "buttonStartRecording").PerformClick();
             Ui.Pump(500);
-            Assert.False(Control<Button>(recorder, "buttonStartRecording").Enabled);
+            Assert.False(Ui.Field<Button>(recorder, "buttonStartRecording").Enabled);
             Assert.Equal(160, Ui.Field<AudioSoundRecorder.AudioSoundRecorder>(recorder, "audioSoundRecorder1").EncodeMp3CBR);
-            Control<Button>(recorder, "buttonStopRecording").PerformClick();
+            Ui.Field<Button>(recorder, "buttonStopRecording").PerformClick();
             Ui.Pump();
-            Assert.True(Control<Button>(recorder, "buttonStartRecording").Enabled);
+            Assert.True(Ui.Field<Button>(recorder, "buttonStartRecording").Enabled);
             using (WaveFileReader recording = new WaveFileReader(path))
             {
                 Assert.True(recording.TotalTime.TotalMilliseconds >= 200);
@@ -78,14 +73,14 @@ public class DialogTests
                 {
                     recorder.Show(form);
                     Ui.Pump();
-                    Control<ComboBox>(recorder, "comboBoxMp3CbrBitrate").SelectedIndex = 16;
+                    Ui.Field<ComboBox>(recorder, "comboBoxMp3CbrBitrate").SelectedIndex = 16;
                     recorder.Close();
                 }
                 using (RecorderForm recorder = new RecorderForm())
                 {
                     recorder.Show(form);
                     Ui.Pump();
-                    Assert.Equal("320 Kbps (Studio Quality)", Control<ComboBox>(recorder, "comboBoxMp3CbrBitrate").Text);
+                    Assert.Equal("320 Kbps (Studio Quality)", Ui.Field<ComboBox>(recorder, "comboBoxMp3CbrBitrate").Text);
                 }
             }
         }
