@@ -531,12 +531,12 @@ public sealed partial class DjController
                 // not kept in fontHandle here.
                 DjController.AddFontMemResourceEx(fontData, (int)fontData.Length, IntPtr.Zero, out fontCount);
                 // AddMemoryFont takes a native pointer, so the managed bytes are copied into
-                // unmanaged memory first. That block is freed right after AddMemoryFont returns.
+                // unmanaged memory first. The collection reads that block for as long as it is
+                // used, so the block stays allocated with it.
                 fontMemory = Marshal.AllocCoTaskMem((int)fontData.Length);
                 Marshal.Copy(fontData, 0, fontMemory, (int)fontData.Length);
                 DjController.fontCollection = new PrivateFontCollection();
                 DjController.fontCollection.AddMemoryFont(fontMemory, (int)fontData.Length);
-                Marshal.FreeCoTaskMem(fontMemory);
             }
         }
         if (DjController.fontCollection.Families.Length != 0)
@@ -1302,8 +1302,8 @@ public sealed partial class DjController
         bool flag;
         try
         {
-            JsonConvert.DeserializeObject<ButtonSettings>(Clipboard.GetText());
-            flag = true;
+            // Empty text gives no settings without a parse error.
+            flag = JsonConvert.DeserializeObject<ButtonSettings>(Clipboard.GetText()) != null;
         }
         catch (Exception)
         {

@@ -139,7 +139,7 @@ public sealed class FileCopyForm : Form
   private void RelinkWorker_DoWork(object sender, DoWorkEventArgs e)
   {
     BackgroundWorker worker = sender as BackgroundWorker;
-    this.relinkProgressBar.Maximum = Jingle.Properties.Settings.Default.NumberOfTabs;
+    this.Invoke(new Action(() => this.relinkProgressBar.Maximum = Jingle.Properties.Settings.Default.NumberOfTabs));
     int relinkedCount = 0;
     TabControl tabControl = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
     for (int i = 0; Jingle.Properties.Settings.Default.NumberOfTabs > i; ++i)
@@ -147,7 +147,8 @@ public sealed class FileCopyForm : Form
       // The progress value is the 1-based tab index against a maximum of NumberOfTabs, so it stays
       // within the bar's range.
       worker.ReportProgress(i + 1);
-      relinkedCount += ((JingleDeckPanel) tabControl.TabPages[i].Controls[0]).RelinkMissingFiles(this.relinkFolderTextBox.Text, this.relinkOptionCheckBox.Checked);
+      // The buttons are relinked on the form's own thread.
+      relinkedCount += (int) this.Invoke(new Func<int>(() => ((JingleDeckPanel) tabControl.TabPages[i].Controls[0]).RelinkMissingFiles(this.relinkFolderTextBox.Text, this.relinkOptionCheckBox.Checked)));
       // The result is updated after every tab, so a cancelled run still carries the count relinked
       // so far.
       e.Result = relinkedCount;
@@ -156,14 +157,14 @@ public sealed class FileCopyForm : Form
         // The info panel reloads only when something was actually relinked, on both the cancelled
         // and the normal path.
         if (relinkedCount > 0)
-          this.LoadInfo();
+          this.Invoke(new Action(this.LoadInfo));
         e.Cancel = true;
         return;
       }
     }
     if (relinkedCount <= 0)
       return;
-    this.LoadInfo();
+    this.Invoke(new Action(this.LoadInfo));
   }
 
   /// <summary>
@@ -189,9 +190,9 @@ public sealed class FileCopyForm : Form
   }
 
   /// <summary>
-  /// Runs on a worker thread but reads the export folder text box and sets the progress bar maximum
-  /// directly. The copy loop never overwrites: overwrite is fixed at false, so an existing
-  /// destination file is logged and skipped instead of copied.
+  /// Runs on a worker thread but reads the export folder text box directly; the progress bar
+  /// maximum is set on the form's own thread. The copy loop never overwrites: overwrite is fixed
+  /// at false, so an existing destination file is logged and skipped instead of copied.
   /// </summary>
   private void ExportWorker_DoWork(object sender, DoWorkEventArgs e)
   {
@@ -211,7 +212,7 @@ public sealed class FileCopyForm : Form
     Dictionary<string, List<IJingleItem>> tracksByTab = DjController.GetTracksByTab();
     // The maximum is the tab count and progress reports the 1-based tab number, so the bar is full
     // when the last tab starts, not when it ends.
-    this.exportProgressBar.Maximum = tracksByTab.Count;
+    this.Invoke(new Action(() => this.exportProgressBar.Maximum = tracksByTab.Count));
     int processedTabs = 0;
     foreach (KeyValuePair<string, List<IJingleItem>> tab in tracksByTab)
     {

@@ -74,6 +74,7 @@ public static class InputDialog
 		// Copied back even when the dialog is cancelled, so callers must check the result before
 		// trusting the edited text.
 		value = textBox.Text;
+		form.Dispose();
 		return result;
 	}
 

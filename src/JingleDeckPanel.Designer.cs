@@ -996,9 +996,7 @@ public sealed class JingleDeckPanel : UserControl
                                "WAV Format|*.wav|" +
                                "FLAC Format|*.flac|" +
                                "All files (*.*)|*.*";
-            jingleOpenFileDialog.ShowDialog();
-
-            if (jingleOpenFileDialog.FileName != string.Empty)
+            if (jingleOpenFileDialog.ShowDialog() == DialogResult.OK && jingleOpenFileDialog.FileName != string.Empty)
             {
                 Cursor.Current = Cursors.WaitCursor;
                 DeckButton.LoadFile(jingleOpenFileDialog.FileName);

@@ -253,6 +253,7 @@ public sealed class ReorderableTabControl : TabControl
             }
 
             bgFillColor.Dispose();
+            fmt.Dispose();
         }
     }
 

@@ -82,6 +82,10 @@ public sealed class SoundButton : DialogButton, IJingleItem
         fadeBlinkTimer.Interval = 300;
         fadeBlinkTimer.Elapsed += new ElapsedEventHandler(FadeBlinkTimer_Tick);
         pulseTimer.Elapsed += new ElapsedEventHandler(PulseTimer_Tick);
+        // The ticks change the colour, so they run on the button's own thread.
+        blinkTimer.SynchronizingObject = this;
+        fadeBlinkTimer.SynchronizingObject = this;
+        pulseTimer.SynchronizingObject = this;
     }
 
     public Color PlayColor
@@ -231,7 +235,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
     }
 
     /// <summary>
-    /// This runs Play on a thread-pool thread.
+    /// Play runs on the button's own thread: the thread-pool thread only hands it over.
     /// </summary>
     public async void PlayAsync()
     {
@@ -1139,6 +1143,9 @@ public sealed class SoundButton : DialogButton, IJingleItem
         if (disposing && (components != null))
         {
             components.Dispose();
+            blinkTimer.Dispose();
+            fadeBlinkTimer.Dispose();
+            pulseTimer.Dispose();
         }
         base.Dispose(disposing);
     }
@@ -1305,7 +1312,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
 
     private void PlayInBackground()
     {
-        Play();
+        Invoke(new Action(Play));
     }
 
     /// <summary>

@@ -69,6 +69,22 @@ public class ContextMenuTests
     }
 
     [Fact]
+    public void CancellingThePathDialogLeavesTheCollectionUnchanged()
+    {
+        using (MainForm form = Ui.Open())
+        {
+            SoundButton button = Ui.Buttons(form)[0];
+            JingleDeckPanel deck = (JingleDeckPanel)Ui.Tabs(form).TabPages[0].Controls[0];
+            Ui.Field<OpenFileDialog>(deck, "jingleOpenFileDialog").FileName = Ui.Wav("picked.wav", 0, 1, 0);
+            DjController.SetIsBusy(false);
+            Ui.Answer(DialogResult.Cancel);
+            Ui.Menu(button, "&Path...");
+            Assert.True(Ui.Answered);
+            Assert.False(DjController.GetIsBusy());
+        }
+    }
+
+    [Fact]
     public void CopyThenPasteButtonGivesTheSameSettings()
     {
         using (MainForm form = Ui.Open())

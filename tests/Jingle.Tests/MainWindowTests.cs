@@ -115,6 +115,7 @@ public class MainWindowTests
         using (MainForm form = Ui.Open())
         using (FileCopyForm files = OpenFiles(form, Folder("exported"), out string kept, out string copied, out string missing))
         {
+            Control.CheckForIllegalCrossThreadCalls = true;
             Ui.Field<TextBox>(files, "exportFolderTextBox").Text = target;
             Ui.Answer(DialogResult.Yes);
             Ui.Answer(DialogResult.OK);
@@ -134,6 +135,7 @@ public class MainWindowTests
         using (MainForm form = Ui.Open())
         using (FileCopyForm files = OpenFiles(form, Folder("relink"), out string kept, out string copied, out string missing))
         {
+            Control.CheckForIllegalCrossThreadCalls = true;
             Directory.CreateDirectory(Path.Combine(moved, "sub"));
             string found = Path.Combine(moved, "sub", "missing.wav");
             File.Copy(kept, found);
@@ -141,6 +143,7 @@ public class MainWindowTests
             Ui.Answer(DialogResult.OK);
             Ui.Field<DialogButton>(files, "relinkButton").PerformClick();
             Ui.WaitUntil(() => Ui.Answered && !Application.OpenForms.Cast<Form>().Any(f => f.Modal));
+            Ui.WaitUntil(() => Ui.Field<TextBox>(files, "primaryInfoTextBox").Text == "3");
             SoundButton relinked = Ui.Buttons(form, 1)[0];
             Assert.Equal(found, relinked.Path);
             Assert.Equal(JingleStatus.Normal, relinked.Status);

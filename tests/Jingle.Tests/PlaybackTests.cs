@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using AudioDjStudio;
 using Jingle.Enums;
@@ -22,11 +23,16 @@ public class PlaybackTests
     {
         using (MainForm form = Ui.Open())
         {
+            Control.CheckForIllegalCrossThreadCalls = true;
             SoundButton button = Ui.Assign(Ui.Buttons(form)[0], Ui.Wav("click.wav", 0, 5, 0));
+            List<Color> redrawn = new List<Color>();
+            button.Invalidated += (sender, e) => redrawn.Add(button.ButtonColor);
             Ui.Click(button);
             Assert.Equal(JingleState.Playing, button.State);
             Assert.Equal(enumPlayerStatus.SOUND_PLAYING, Engine(button));
             Assert.Equal(Resources.Playing, button.StatusText);
+            redrawn.Clear();
+            Ui.WaitUntil(() => redrawn.Contains(button.IdleColor));
             short player = button.PlayerID;
 
             Ui.Click(button);
@@ -34,6 +40,10 @@ public class PlaybackTests
             Assert.Equal(-1, button.PlayerID);
             Assert.Equal(enumPlayerStatus.SOUND_STOPPED, DjController.GetInstance().GetAudioEngine().GetPlayerStatus(player));
             Assert.DoesNotContain(button, DjController.GetPlaylistItems().ToArray());
+
+            redrawn.Clear();
+            button.PlayAsync();
+            Ui.WaitUntil(() => redrawn.Contains(button.PlayColor));
         }
     }
 

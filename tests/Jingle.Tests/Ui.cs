@@ -20,6 +20,9 @@ internal static class Ui
 {
     public static MainForm Open()
     {
+        // A test that runs work on other threads turns this on, as a debugger does: a control
+        // touched from another thread then throws.
+        Control.CheckForIllegalCrossThreadCalls = false;
         SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
         foreach (Form open in Application.OpenForms.Cast<Form>().ToArray())
         {
