@@ -34,18 +34,18 @@ public class DialogButton : Button
     private int statusIconIndex = -1;
     private ContentAlignment statusIconAlignment = ContentAlignment.TopRight;
 
-    public void adp(Corners value)
+    public void SetRoundedCorners(Corners value)
     {
-        this.CornerRadius = value;
+        this.RoundedCorners = value;
     }
 
-    public void adp(int value)
+    public void SetCornerRadius(int value)
     {
         this.radius = value;
         this.Invalidate();
     }
 
-    public Corners CornerRadius
+    public Corners RoundedCorners
     {
         get { return this.corners; }
         set { this.corners = value; this.Invalidate(); }

@@ -7,7 +7,7 @@ public sealed partial class DjController
         /// <summary>
         /// Adds every tab's file sizes and missing files to the tag cache.
         /// </summary>
-        public void apz()
+        public void AccumulateFileSizes()
         {
             for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
             {

@@ -1171,7 +1171,7 @@ public sealed partial class DjController
     public static void ExportCollection(string targetDirectory, bool overwrite)
     {
         Directory.CreateDirectory(targetDirectory);
-        string path = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).qi;
+        string path = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).CollectionPath;
         if (File.Exists(path))
         {
             string str = System.IO.Path.Combine(targetDirectory, System.IO.Path.GetFileName(path));
@@ -1223,7 +1223,7 @@ public sealed partial class DjController
         DjController.TabHolder holder = new DjController.TabHolder();
         holder.Tabs = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
         DjController.GetTagCache().Clear();
-        Task.Run(new Action(holder.apz)).Wait();
+        Task.Run(new Action(holder.AccumulateFileSizes)).Wait();
     }
 
     /// <summary>

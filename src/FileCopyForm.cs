@@ -66,7 +66,7 @@ public sealed class FileCopyForm : Form
   /// </summary>
   private void FileCopyForm_Load(object sender, EventArgs e)
   {
-    this.projectFileTextBox.Text = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).qi;
+    this.projectFileTextBox.Text = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).CollectionPath;
     this.exportButton.Enabled = false;
     this.relinkButton.Enabled = false;
     this.primaryInfoTextBox.Text = StringTable.oh(-2068228548);
@@ -78,8 +78,8 @@ public sealed class FileCopyForm : Form
 
   /// <summary>
   /// Fetches the project details off the UI thread, then fills the fields after the await. An empty
-  /// dictionary resets every field to the same placeholder text. Keys for which bu.zw is true are
-  /// joined into one text box; all other keys are mapped through bu.ayt and listed.
+  /// dictionary resets every field to the same placeholder text. The file-type keys are joined into
+  /// one text box; all other keys are listed, missing files without their prefix.
   /// </summary>
   private async void LoadInfo()
   {
@@ -97,9 +97,9 @@ public sealed class FileCopyForm : Form
       details.TryGetValue(StringTable.oh(-2068239196), out sizeValue);
       // A missing size entry counts as zero bytes. The same byte count is formatted twice, once in
       // gigabytes and once in megabytes, and the two are joined with fixed separators.
-      this.sizeTextBox.Text = bv.zx((long) (sizeValue ?? (object) 0L), bv.bw.Gigabytes, StringTable.oh(-2068236657)) + StringTable.oh(-2068228361) + bv.zx((long) (sizeValue ?? (object) 0L), bv.bw.Megabytes, StringTable.oh(-2068243697)) + StringTable.oh(-2068228381);
-      this.groupedKeysTextBox.Text = string.Join(StringTable.oh(-2068226522), details.Keys.Where(key => bu.zw(key)).ToArray());
-      this.remainingKeysListBox.Items.AddRange(details.Keys.Where(key => !bu.zw(key)).Select(key => bu.ayt(key)).ToArray());
+      this.sizeTextBox.Text = ByteSize.Format((long) (sizeValue ?? (object) 0L), ByteSize.Unit.Gigabytes, StringTable.oh(-2068236657)) + StringTable.oh(-2068228361) + ByteSize.Format((long) (sizeValue ?? (object) 0L), ByteSize.Unit.Megabytes, StringTable.oh(-2068243697)) + StringTable.oh(-2068228381);
+      this.groupedKeysTextBox.Text = string.Join(StringTable.oh(-2068226522), details.Keys.Where(key => SummaryKeys.IsExtension(key)).ToArray());
+      this.remainingKeysListBox.Items.AddRange(details.Keys.Where(key => !SummaryKeys.IsExtension(key)).Select(key => SummaryKeys.WithoutMissingPrefix(key)).ToArray());
     }
     else
     {
@@ -200,7 +200,7 @@ public sealed class FileCopyForm : Form
     bool overwrite = false;
     // The project file is copied into the export root, next to the per-tab folders.
     Directory.CreateDirectory(this.exportFolderTextBox.Text);
-    string projectFilePath = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).qi;
+    string projectFilePath = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).CollectionPath;
     if (File.Exists(projectFilePath))
     {
       string destFileName = Path.Combine(this.exportFolderTextBox.Text, Path.GetFileName(projectFilePath));
@@ -456,11 +456,11 @@ public sealed class FileCopyForm : Form
     this.relinkInfoTextBox.Size = new Size(621, 75);
     this.relinkInfoTextBox.TabIndex = 6;
     this.relinkInfoTextBox.Text = resources.GetString(StringTable.oh(-2068231223));
-    this.relinkBrowseButton.adp(15);
+    this.relinkBrowseButton.SetCornerRadius(15);
     this.relinkBrowseButton.Location = new Point(347, 110);
     this.relinkBrowseButton.Margin = new Padding(2, 2, 2, 2);
     this.relinkBrowseButton.Name = StringTable.oh(-2068231183);
-    this.relinkBrowseButton.adp(Jingle.Controls.Corners.All);
+    this.relinkBrowseButton.SetRoundedCorners(Jingle.Controls.Corners.All);
     this.relinkBrowseButton.Size = new Size(29, 27);
     this.relinkBrowseButton.TabIndex = 5;
     this.relinkBrowseButton.Text = StringTable.oh(-2068227045);
@@ -486,10 +486,10 @@ public sealed class FileCopyForm : Form
     this.relinkFolderTextBox.TabIndex = 1;
     this.relinkFolderTextBox.TextChanged += new EventHandler(this.relinkFolderTextBox_TextChanged);
     this.relinkFolderTextBox.MouseDown += new MouseEventHandler(this.relinkFolderTextBox_MouseDown);
-    this.relinkButton.adp(15);
+    this.relinkButton.SetCornerRadius(15);
     this.relinkButton.Location = new Point(466, 110);
     this.relinkButton.Name = StringTable.oh(-2068231358);
-    this.relinkButton.adp(Jingle.Controls.Corners.All);
+    this.relinkButton.SetRoundedCorners(Jingle.Controls.Corners.All);
     this.relinkButton.Size = new Size(174, 27);
     this.relinkButton.TabIndex = 0;
     this.relinkButton.Text = StringTable.oh(-2068231839);
@@ -524,11 +524,11 @@ public sealed class FileCopyForm : Form
     this.exportInfoTextBox.Size = new Size(621, 93);
     this.exportInfoTextBox.TabIndex = 7;
     this.exportInfoTextBox.Text = resources.GetString(StringTable.oh(-2068231470));
-    this.exportBrowseButton.adp(15);
+    this.exportBrowseButton.SetCornerRadius(15);
     this.exportBrowseButton.Location = new Point(424, 121);
     this.exportBrowseButton.Margin = new Padding(2, 2, 2, 2);
     this.exportBrowseButton.Name = StringTable.oh(-2068231430);
-    this.exportBrowseButton.adp(Jingle.Controls.Corners.All);
+    this.exportBrowseButton.SetRoundedCorners(Jingle.Controls.Corners.All);
     this.exportBrowseButton.Size = new Size(29, 27);
     this.exportBrowseButton.TabIndex = 6;
     this.exportBrowseButton.Text = StringTable.oh(-2068227045);
@@ -546,10 +546,10 @@ public sealed class FileCopyForm : Form
     this.exportFolderTextBox.TabIndex = 1;
     this.exportFolderTextBox.TextChanged += new EventHandler(this.exportFolderTextBox_TextChanged);
     this.exportFolderTextBox.MouseDown += new MouseEventHandler(this.exportFolderTextBox_MouseDown);
-    this.exportButton.adp(15);
+    this.exportButton.SetCornerRadius(15);
     this.exportButton.Location = new Point(466, 121);
     this.exportButton.Name = StringTable.oh(-2068231632);
-    this.exportButton.adp(Jingle.Controls.Corners.All);
+    this.exportButton.SetRoundedCorners(Jingle.Controls.Corners.All);
     this.exportButton.Size = new Size(174, 27);
     this.exportButton.TabIndex = 0;
     this.exportButton.Text = StringTable.oh(-2068231731);
@@ -635,10 +635,10 @@ public sealed class FileCopyForm : Form
     this.primaryInfoLabel.Size = new Size(72, 13);
     this.primaryInfoLabel.TabIndex = 0;
     this.primaryInfoLabel.Text = StringTable.oh(-2068230684);
-    this.closeButton.adp(15);
+    this.closeButton.SetCornerRadius(15);
     this.closeButton.Location = new Point(541, 597);
     this.closeButton.Name = StringTable.oh(-2068230904);
-    this.closeButton.adp(Jingle.Controls.Corners.All);
+    this.closeButton.SetRoundedCorners(Jingle.Controls.Corners.All);
     this.closeButton.Size = new Size(127, 35);
     this.closeButton.TabIndex = 5;
     this.closeButton.Text = StringTable.oh(-2068230853);

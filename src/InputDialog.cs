@@ -33,12 +33,12 @@ public static class InputDialog
 		textBox.Text = value;
 		okButton.Text = StringTable.oh(-2068248110);
 		okButton.ForeColor = Color.White;
-		okButton.adp(Corners.All);
-		okButton.adp(15);
+		okButton.SetRoundedCorners(Corners.All);
+		okButton.SetCornerRadius(15);
 		cancelButton.Text = StringTable.oh(-2068248117);
 		cancelButton.ForeColor = Color.White;
-		cancelButton.adp(Corners.All);
-		cancelButton.adp(15);
+		cancelButton.SetRoundedCorners(Corners.All);
+		cancelButton.SetCornerRadius(15);
 
 		// Both the button's DialogResult and the click handlers set the result, so removing either
 		// keeps Enter and Escape working.

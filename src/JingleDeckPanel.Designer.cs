@@ -568,7 +568,7 @@ public sealed class JingleDeckPanel : UserControl
                     GridPosition = CurrentTableButtonLayoutPanel.Controls.Count,
                     TextColor = System.Drawing.Color.Silver,
                     ButtonColor = System.Drawing.Color.White,
-                    CornerRadius = Corners.All,
+                    RoundedCorners = Corners.All,
                     Opacity = 10,
                     ClipDuration = string.Empty,
                     StatusText = string.Empty,

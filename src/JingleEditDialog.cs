@@ -46,8 +46,8 @@ public sealed class JingleEditDialog : Form
         // okButton
         // 
         this.okButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.okButton.adp(Corners.All);
-        this.okButton.adp(15);
+        this.okButton.SetRoundedCorners(Corners.All);
+        this.okButton.SetCornerRadius(15);
         this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
         this.okButton.ForeColor = System.Drawing.Color.White;
         this.okButton.Location = new System.Drawing.Point(225, 462);
@@ -60,8 +60,8 @@ public sealed class JingleEditDialog : Form
         // cancelButton
         // 
         this.cancelButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-        this.cancelButton.adp(Corners.All);
-        this.cancelButton.adp(15);
+        this.cancelButton.SetRoundedCorners(Corners.All);
+        this.cancelButton.SetCornerRadius(15);
         this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
         this.cancelButton.ForeColor = System.Drawing.Color.White;
         this.cancelButton.Location = new System.Drawing.Point(332, 462);

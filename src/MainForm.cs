@@ -18,7 +18,7 @@ public sealed partial class MainForm : Form
     /// <summary>
     /// The path of the open collection file; empty until one is opened or saved.
     /// </summary>
-    public string qi = string.Empty;
+    public string CollectionPath = string.Empty;
 
     private readonly AudioDjStudio.AudioDjStudio audioEngine;
 
@@ -61,7 +61,7 @@ public sealed partial class MainForm : Form
 
     private void UpdateTitle()
     {
-        this.Text = string.IsNullOrEmpty(this.qi) ? "Jingle" : "Jingle - " + this.qi;
+        this.Text = string.IsNullOrEmpty(this.CollectionPath) ? "Jingle" : "Jingle - " + this.CollectionPath;
     }
 
     /// <summary>
@@ -90,7 +90,7 @@ public sealed partial class MainForm : Form
         }
         DjController.ReloadAllTabs();
         DjController.SetIsBusy(false);
-        this.qi = path;
+        this.CollectionPath = path;
         this.UpdateTitle();
     }
 
@@ -117,7 +117,7 @@ public sealed partial class MainForm : Form
         }
         File.WriteAllText(path, new JObject { ["Items"] = items }.ToString());
         DjController.SetIsBusy(false);
-        this.qi = path;
+        this.CollectionPath = path;
         this.UpdateTitle();
     }
 
@@ -126,7 +126,7 @@ public sealed partial class MainForm : Form
     /// </summary>
     private bool Save(bool askForFile)
     {
-        if (askForFile || string.IsNullOrEmpty(this.qi))
+        if (askForFile || string.IsNullOrEmpty(this.CollectionPath))
         {
             if (this.collectionSaveFileDialog.ShowDialog(this) != DialogResult.OK)
             {
@@ -135,7 +135,7 @@ public sealed partial class MainForm : Form
             this.SaveCollection(this.collectionSaveFileDialog.FileName);
             return true;
         }
-        this.SaveCollection(this.qi);
+        this.SaveCollection(this.CollectionPath);
         return true;
     }
 

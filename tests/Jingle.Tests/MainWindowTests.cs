@@ -53,7 +53,7 @@ public class MainWindowTests
             Assert.Equal(0, Ui.Buttons(form, 1)[3].StatusIconIndex);
             Assert.Null(Ui.Buttons(form, 0)[1].Path);
             Assert.False(DjController.GetIsBusy());
-            Assert.Equal(collection, form.qi);
+            Assert.Equal(collection, form.CollectionPath);
             Assert.Contains(collection, form.Text);
         }
     }

@@ -2,14 +2,14 @@
 /// Sorts the keys of DjController.BuildTagSummary for FileCopyForm: file-type keys (an extension)
 /// and the others, whose missing-file entries are shown without their prefix.
 /// </summary>
-internal static class bu
+internal static class SummaryKeys
 {
-    public static bool zw(string key)
+    public static bool IsExtension(string key)
     {
         return key.StartsWith(".");
     }
 
-    public static string ayt(string key)
+    public static string WithoutMissingPrefix(string key)
     {
         string prefix = StringTable.oh(-2068239136);
         return key.StartsWith(prefix) ? key.Substring(prefix.Length) : key;
