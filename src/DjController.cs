@@ -36,19 +36,19 @@ public sealed partial class DjController
 
     private static ArrayList playlistItems;
 
-    private static bool isStartupDone;
+    private static bool fadeInOnPlay;
 
-    private static bool isShuttingDown;
+    private static bool fadeOutOnStop;
 
     private static nint fontHandle;
 
     private static PrivateFontCollection fontCollection;
 
-    private static bool isAutoMixing;
+    private static bool stopOthersOnPlay;
 
-    private static int preloadCount;
+    private static int fadeInStepTime;
 
-    private static int defaultTab;
+    private static int fadeOutTime;
 
     private static bool isFaderActive;
 
@@ -56,7 +56,7 @@ public sealed partial class DjController
 
     private int pendingTabIndex;
 
-    private bool isTabPending;
+    private bool isFaderRunning;
 
     /// <summary>
     /// Index of the player last handed out by NextPlayer; it cycles 0..7 and is static, so every
@@ -80,9 +80,9 @@ public sealed partial class DjController
 
     public static readonly short ProductCode;
 
-    private static int cueCount;
+    private static int fadingDeckTime;
 
-    private static bool isDemoMode;
+    private static bool showClipInfo;
 
     private static List<SoundButton> tracks;
 
@@ -92,13 +92,13 @@ public sealed partial class DjController
 
     private static FaderSettings fader;
 
-    private static bool isPlaying;
+    private static bool highlightPlaying;
 
     private static int activeTabIndex;
 
     public static bool IsEnabled;
 
-    private static bool isBusy;
+    private static bool isModified;
 
     static DjController()
     {
@@ -106,14 +106,14 @@ public sealed partial class DjController
         DjController.logger = NLog.LogManager.GetLogger(StringTable.oh(-2068240151));
         ProductCode = 8;
         DjController.isLicensed = false;
-        DjController.isDemoMode = false;
+        DjController.showClipInfo = false;
         DjController.tracks = new List<SoundButton>();
         DjController.decks = new List<IJingleItem>();
         DjController.tagCache = new Dictionary<string, long>();
         DjController.fader = new FaderSettings();
         DjController.currentPlayer = 0;
         DjController.IsEnabled = true;
-        DjController.isBusy = false;
+        DjController.isModified = false;
         DjController.fontHandle = IntPtr.Zero;
         DjController.fontCollection = null;
         SetPlaylistItems(new ArrayList());
@@ -153,54 +153,54 @@ public sealed partial class DjController
         DjController.playlistItems = items;
     }
 
-    public static bool GetIsStartupDone()
+    public static bool GetFadeInOnPlay()
     {
-        return DjController.isStartupDone;
+        return DjController.fadeInOnPlay;
     }
 
-    public static void SetIsStartupDone(bool value)
+    public static void SetFadeInOnPlay(bool value)
     {
-        DjController.isStartupDone = value;
+        DjController.fadeInOnPlay = value;
     }
 
-    public static bool GetIsShuttingDown()
+    public static bool GetFadeOutOnStop()
     {
-        return DjController.isShuttingDown;
+        return DjController.fadeOutOnStop;
     }
 
-    public static void SetIsShuttingDown(bool value)
+    public static void SetFadeOutOnStop(bool value)
     {
-        DjController.isShuttingDown = value;
+        DjController.fadeOutOnStop = value;
     }
 
-    public static bool GetIsAutoMixing()
+    public static bool GetStopOthersOnPlay()
     {
-        return DjController.isAutoMixing;
+        return DjController.stopOthersOnPlay;
     }
 
-    public static void SetIsAutoMixing(bool value)
+    public static void SetStopOthersOnPlay(bool value)
     {
-        DjController.isAutoMixing = value;
+        DjController.stopOthersOnPlay = value;
     }
 
-    public static int GetPreloadCount()
+    public static int GetFadeInStepTime()
     {
-        return DjController.preloadCount;
+        return DjController.fadeInStepTime;
     }
 
-    public static void SetPreloadCount(int value)
+    public static void SetFadeInStepTime(int value)
     {
-        DjController.preloadCount = value;
+        DjController.fadeInStepTime = value;
     }
 
-    public static int GetDefaultTab()
+    public static int GetFadeOutTime()
     {
-        return DjController.defaultTab;
+        return DjController.fadeOutTime;
     }
 
-    public static void SetDefaultTab(int value)
+    public static void SetFadeOutTime(int value)
     {
-        DjController.defaultTab = value;
+        DjController.fadeOutTime = value;
     }
 
     public static bool GetIsFaderActive()
@@ -253,24 +253,24 @@ public sealed partial class DjController
         DjController.isLicensed = value;
     }
 
-    public static int GetCueCount()
+    public static int GetFadingDeckTime()
     {
-        return DjController.cueCount;
+        return DjController.fadingDeckTime;
     }
 
-    public static void SetCueCount(int value)
+    public static void SetFadingDeckTime(int value)
     {
-        DjController.cueCount = value;
+        DjController.fadingDeckTime = value;
     }
 
-    public static bool GetIsDemoMode()
+    public static bool GetShowClipInfo()
     {
-        return DjController.isDemoMode;
+        return DjController.showClipInfo;
     }
 
-    public static void SetIsDemoMode(bool value)
+    public static void SetShowClipInfo(bool value)
     {
-        DjController.isDemoMode = value;
+        DjController.showClipInfo = value;
     }
 
     public static bool IsFeatureAvailable()
@@ -283,7 +283,7 @@ public sealed partial class DjController
         return DjController.tracks;
     }
 
-    public static void SetDecks(List<SoundButton> value)
+    public static void SetTracks(List<SoundButton> value)
     {
         DjController.tracks = value;
     }
@@ -318,14 +318,14 @@ public sealed partial class DjController
         DjController.fader = value;
     }
 
-    public static bool GetIsPlaying()
+    public static bool GetHighlightPlaying()
     {
-        return DjController.isPlaying;
+        return DjController.highlightPlaying;
     }
 
-    public static void SetIsPlaying(bool value)
+    public static void SetHighlightPlaying(bool value)
     {
-        DjController.isPlaying = value;
+        DjController.highlightPlaying = value;
     }
 
     public static string GetValidationKey()
@@ -392,14 +392,14 @@ public sealed partial class DjController
         DjController.currentPlayer = value;
     }
 
-    public static bool GetIsBusy()
+    public static bool GetIsModified()
     {
-        return DjController.isBusy;
+        return DjController.isModified;
     }
 
-    public static void SetIsBusy(bool value)
+    public static void SetIsModified(bool value)
     {
-        DjController.isBusy = value;
+        DjController.isModified = value;
     }
 
     /// <summary>
@@ -704,15 +704,15 @@ public sealed partial class DjController
             (new DjController.TryLoadAction(this.PlayTrackOnDeck)).BeginInvoke(track, player, null, null);
             return true;
         }
-        track.Stop(DjController.GetIsShuttingDown());
+        track.Stop(DjController.GetFadeOutOnStop());
         return true;
     }
 
     public bool PlayTrackOnDeck(IJingleItem track, short player)
     {
-        // Startup-done decides whether to fade in, and the preload count is passed as the RampUp
+        // FadeInOnPlay decides whether to fade in, and the fade-in step time is passed as the RampUp
         // step delay in ms.
-        return this.LoadAndPlay(track, DjController.GetIsStartupDone(), DjController.GetPreloadCount(), player);
+        return this.LoadAndPlay(track, DjController.GetFadeInOnPlay(), DjController.GetFadeInStepTime(), player);
     }
 
     /// <summary>
@@ -783,7 +783,7 @@ public sealed partial class DjController
         }
         else
         {
-            track.Stop(DjController.GetIsShuttingDown());
+            track.Stop(DjController.GetFadeOutOnStop());
         }
         return true;
     }
@@ -814,9 +814,9 @@ public sealed partial class DjController
     }
 
     /// <summary>
-    /// Despite the name, this fades the track out and then pauses it rather than stopping it.
+    /// Fades the track out and then pauses it.
     /// </summary>
-    public void StopTrackAsync(IJingleItem track)
+    public void PauseWithFade(IJingleItem track)
     {
         if (track.PlayerID != -1)
         {
@@ -874,14 +874,14 @@ public sealed partial class DjController
     /// <summary>
     /// Rebuilds the fader for players 0 and 1 on playlist 0: fade-out only, starting 10 s before
     /// the end and lasting 5 s. Both players are stopped first so nothing is left playing when the
-    /// fader is restarted. The pending flag is cleared while the fader is rebuilt and set again
+    /// fader is restarted. The running flag is cleared while the fader is rebuilt and set again
     /// after the playlist starts.
     /// </summary>
     public void ResetFader()
     {
         DjController.GetInstance().GetAudioEngine().StopSound(0);
         DjController.GetInstance().GetAudioEngine().StopSound(1);
-        this.SetIsTabPending(false);
+        this.SetIsFaderRunning(false);
         DjController.GetInstance().GetAudioEngine().Fader.Exit();
         DjController.GetInstance().GetAudioEngine().Fader.PlayListUseSingle(0);
         DjController.GetInstance().GetAudioEngine().Fader.Init((enumFadeTypes)2, 0, 1);
@@ -895,7 +895,7 @@ public sealed partial class DjController
         DjController.GetInstance().GetAudioEngine().Fader.FadeInDelayFromMixStart = 0;
         this.SetPendingTabIndex(-1);
         DjController.GetInstance().GetAudioEngine().PlayListExecute(0, true);
-        this.SetIsTabPending(true);
+        this.SetIsFaderRunning(true);
     }
 
     public int GetPendingTabIndex()
@@ -908,14 +908,14 @@ public sealed partial class DjController
         this.pendingTabIndex = value;
     }
 
-    public bool GetIsTabPending()
+    public bool GetIsFaderRunning()
     {
-        return this.isTabPending;
+        return this.isFaderRunning;
     }
 
-    public void SetIsTabPending(bool value)
+    public void SetIsFaderRunning(bool value)
     {
-        this.isTabPending = value;
+        this.isFaderRunning = value;
     }
 
     /// <summary>
@@ -1066,12 +1066,12 @@ public sealed partial class DjController
     /// </summary>
     public void StopAllPlayers()
     {
-        if (this.GetIsTabPending())
+        if (this.GetIsFaderRunning())
         {
             DjController.GetInstance().GetAudioEngine().StopSound(0);
             DjController.GetInstance().GetAudioEngine().StopSound(1);
             DjController.GetInstance().GetAudioEngine().PlayListStop(0, true);
-            this.SetIsTabPending(false);
+            this.SetIsFaderRunning(false);
             DjController.GetInstance().GetAudioEngine().Fader.Exit();
         }
     }
@@ -1101,7 +1101,7 @@ public sealed partial class DjController
     /// </summary>
     public bool ArmTracks(bool fadeOut, int fadeStep)
     {
-        bool flag = false;
+        bool armed = false;
         foreach (IJingleItem item in (ArrayList)DjController.GetPlaylistItems().Clone())
         {
             if ((int)item.State != 0)
@@ -1109,52 +1109,51 @@ public sealed partial class DjController
                 continue;
             }
             item.Stop(fadeOut, fadeStep);
-            flag = true;
+            armed = true;
         }
-        return flag;
+        return armed;
     }
 
     public static Dictionary<string, List<IJingleItem>> GetTracksByTab()
     {
-        Dictionary<string, List<IJingleItem>> strs = new Dictionary<string, List<IJingleItem>>();
+        Dictionary<string, List<IJingleItem>> tracksByTab = new Dictionary<string, List<IJingleItem>>();
         // Assumes the main form is open, the tab control exists, and each of the first
         // NumberOfTabs pages holds a JingleDeckPanel as its first control. Otherwise this throws.
         // Two tabs with the same title make Add throw.
-        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        TabControl tabControl = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
         for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
         {
-            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
-            strs.Add(item.TabPages[i].Text, controlPage.GetButtonItems());
+            JingleDeckPanel panel = tabControl.TabPages[i].Controls[0] as JingleDeckPanel;
+            tracksByTab.Add(tabControl.TabPages[i].Text, panel.GetButtonItems());
         }
-        return strs;
+        return tracksByTab;
     }
 
     public static List<IJingleItem> GetAllTracks()
     {
-        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
-        List<IJingleItem> mediaItems = new List<IJingleItem>();
+        TabControl tabControl = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        List<IJingleItem> tracks = new List<IJingleItem>();
         for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
         {
-            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
-            mediaItems.AddRange(controlPage.GetButtonItems());
+            JingleDeckPanel panel = tabControl.TabPages[i].Controls[0] as JingleDeckPanel;
+            tracks.AddRange(panel.GetButtonItems());
         }
         // Also stores the gathered items as the shared deck list.
-        DjController.SetDecks(mediaItems);
-        return mediaItems;
+        DjController.SetDecks(tracks);
+        return tracks;
     }
 
     public static List<SoundButton> GetAllClips()
     {
-        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
-        List<SoundButton> idsAndState = new List<SoundButton>();
+        TabControl tabControl = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        List<SoundButton> buttons = new List<SoundButton>();
         for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
         {
-            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
-            idsAndState.AddRange(controlPage.GetButtons());
+            JingleDeckPanel panel = tabControl.TabPages[i].Controls[0] as JingleDeckPanel;
+            buttons.AddRange(panel.GetButtons());
         }
-        // This overload replaces the shared button list, not the deck list.
-        DjController.SetDecks(idsAndState);
-        return idsAndState;
+        DjController.SetTracks(buttons);
+        return buttons;
     }
 
     public static string GetTabTitle(int index)
@@ -1174,45 +1173,45 @@ public sealed partial class DjController
         string path = (Application.OpenForms[StringTable.oh(-2068250109)] as MainForm).CollectionPath;
         if (File.Exists(path))
         {
-            string str = System.IO.Path.Combine(targetDirectory, System.IO.Path.GetFileName(path));
-            if (File.Exists(str) && !overwrite)
+            string collectionCopy = System.IO.Path.Combine(targetDirectory, System.IO.Path.GetFileName(path));
+            if (File.Exists(collectionCopy) && !overwrite)
             {
-                DjController.logger.Info(StringTable.oh(-2068238982) + str);
+                DjController.logger.Info(StringTable.oh(-2068238982) + collectionCopy);
             }
             else
             {
-                File.Copy(path, str, overwrite);
+                File.Copy(path, collectionCopy, overwrite);
             }
         }
-        foreach (KeyValuePair<string, List<IJingleItem>> mediaItemsForAllTabs in DjController.GetTracksByTab())
+        foreach (KeyValuePair<string, List<IJingleItem>> tab in DjController.GetTracksByTab())
         {
-            foreach (IJingleItem mediaItem in mediaItemsForAllTabs.Value)
+            foreach (IJingleItem track in tab.Value)
             {
-                string str1 = System.IO.Path.Combine(targetDirectory, string.Join(string.Empty, mediaItemsForAllTabs.Key.Split(System.IO.Path.GetInvalidFileNameChars())).Replace(' ', '_').Replace('.', '_'));
-                if (string.IsNullOrEmpty(mediaItem.Path))
+                string tabFolder = System.IO.Path.Combine(targetDirectory, string.Join(string.Empty, tab.Key.Split(System.IO.Path.GetInvalidFileNameChars())).Replace(' ', '_').Replace('.', '_'));
+                if (string.IsNullOrEmpty(track.Path))
                 {
                     continue;
                 }
                 // The folder is created only for tabs that have at least one item with a path, so
                 // tabs with no paths get no folder.
-                Directory.CreateDirectory(str1);
-                if (File.Exists(mediaItem.Path))
+                Directory.CreateDirectory(tabFolder);
+                if (File.Exists(track.Path))
                 {
-                    string fileName = System.IO.Path.GetFileName(mediaItem.Path);
-                    string str2 = System.IO.Path.Combine(str1, fileName);
-                    if (File.Exists(str2) && !overwrite)
+                    string fileName = System.IO.Path.GetFileName(track.Path);
+                    string destFileName = System.IO.Path.Combine(tabFolder, fileName);
+                    if (File.Exists(destFileName) && !overwrite)
                     {
-                        DjController.logger.Info(StringTable.oh(-2068238982) + str2);
+                        DjController.logger.Info(StringTable.oh(-2068238982) + destFileName);
                     }
                     else
                     {
-                        DjController.logger.Info(string.Concat(new string[] { StringTable.oh(-2068239211), mediaItem.Path, StringTable.oh(-2068239231), str2 }));
-                        File.Copy(mediaItem.Path, str2, overwrite);
+                        DjController.logger.Info(string.Concat(new string[] { StringTable.oh(-2068239211), track.Path, StringTable.oh(-2068239231), destFileName }));
+                        File.Copy(track.Path, destFileName, overwrite);
                     }
                 }
                 else
                 {
-                    DjController.logger.Info(StringTable.oh(-2068239172) + mediaItem.Path);
+                    DjController.logger.Info(StringTable.oh(-2068239172) + track.Path);
                 }
             }
         }
@@ -1232,27 +1231,27 @@ public sealed partial class DjController
     /// </summary>
     public static Dictionary<string, object> BuildTagSummary()
     {
-        Dictionary<string, object> strs = new Dictionary<string, object>();
-        foreach (IJingleItem allMediaItem in DjController.GetAllTracks())
+        Dictionary<string, object> summary = new Dictionary<string, object>();
+        foreach (IJingleItem track in DjController.GetAllTracks())
         {
-            if (string.IsNullOrEmpty(allMediaItem.Path))
+            if (string.IsNullOrEmpty(track.Path))
             {
                 continue;
             }
-            if (File.Exists(allMediaItem.Path))
+            if (File.Exists(track.Path))
             {
-                string str = System.IO.Path.GetExtension(allMediaItem.Path).ToLower();
-                DjController.AddToTotal(strs, str, (long)(new FileInfo(allMediaItem.Path).Length));
-                DjController.AddToTotal(strs, StringTable.oh(-2068239196), (new FileInfo(allMediaItem.Path).Length));
-                DjController.AddToTotal(strs, StringTable.oh(-2068239147), (long)1);
+                string extension = System.IO.Path.GetExtension(track.Path).ToLower();
+                DjController.AddToTotal(summary, extension, (long)(new FileInfo(track.Path).Length));
+                DjController.AddToTotal(summary, StringTable.oh(-2068239196), (new FileInfo(track.Path).Length));
+                DjController.AddToTotal(summary, StringTable.oh(-2068239147), (long)1);
             }
             else
             {
-                DjController.AddToTotal(strs, StringTable.oh(-2068239112), (long)1);
-                DjController.AddToTotal(strs, StringTable.oh(-2068239136) + DjController.GetTabTitle(allMediaItem.DeckIndex) + StringTable.oh(-2068239339) + allMediaItem.Title + StringTable.oh(-2068239339) + allMediaItem.Path, (long)1);
+                DjController.AddToTotal(summary, StringTable.oh(-2068239112), (long)1);
+                DjController.AddToTotal(summary, StringTable.oh(-2068239136) + DjController.GetTabTitle(track.DeckIndex) + StringTable.oh(-2068239339) + track.Title + StringTable.oh(-2068239339) + track.Path, (long)1);
             }
         }
-        return strs;
+        return summary;
     }
 
     private static void AddToTotal(Dictionary<string, object> totals, string key, long amount)
@@ -1275,21 +1274,21 @@ public sealed partial class DjController
     public static int CountMatches(string path, bool relink)
     {
         int totalItems = 0;
-        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        TabControl tabControl = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
         for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
         {
-            JingleDeckPanel controlPage = item.TabPages[i].Controls[0] as JingleDeckPanel;
-            totalItems += controlPage.RelinkMissingFiles(path, relink);
+            JingleDeckPanel panel = tabControl.TabPages[i].Controls[0] as JingleDeckPanel;
+            totalItems += panel.RelinkMissingFiles(path, relink);
         }
         return totalItems;
     }
 
     public static void ReloadAllTabs()
     {
-        TabControl item = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
+        TabControl tabControl = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
         for (int i = 0; Settings.Default.NumberOfTabs > i; i++)
         {
-            (item.TabPages[i].Controls[0] as JingleDeckPanel).RefreshButtonStates();
+            (tabControl.TabPages[i].Controls[0] as JingleDeckPanel).RefreshButtonStates();
         }
     }
 
@@ -1318,15 +1317,15 @@ public sealed partial class DjController
     /// </summary>
     public static Dictionary<string, string> ReadTags(string path)
     {
-        Dictionary<string, string> strs = new Dictionary<string, string>();
+        Dictionary<string, string> tags = new Dictionary<string, string>();
         short player = DjController.GetInstance().NextPlayer();
         DjController.GetInstance().GetAudioEngine().LoadSound(player, path, true);
         DjController.GetInstance().GetAudioEngine().TagsReader.ALL_AnalyzeSoundOnPlayer(player);
-        strs.Add(StringTable.oh(-2068239345), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ARTIST));
-        strs.Add(StringTable.oh(-2068239300), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ALBUM));
-        strs.Add(StringTable.oh(-2068239320), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_TITLE));
+        tags.Add(StringTable.oh(-2068239345), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ARTIST));
+        tags.Add(StringTable.oh(-2068239300), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ALBUM));
+        tags.Add(StringTable.oh(-2068239320), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_TITLE));
         DjController.GetInstance().GetAudioEngine().CloseSound(player);
-        return strs;
+        return tags;
     }
 
     private sealed partial class TabHolder

@@ -432,7 +432,7 @@ public sealed class JingleDeckPanel : UserControl
                 {
                     _Logger.Info("Found " + foundFile[0]);
                     DeckButton.Path = foundFile[0];
-                    DjController.SetIsBusy(true);
+                    DjController.SetIsModified(true);
 
                     count++;
 
@@ -771,7 +771,7 @@ public sealed class JingleDeckPanel : UserControl
                 FindForm().UseWaitCursor = false;
             }
 
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
         }
         catch (Exception ex)
         {
@@ -892,7 +892,7 @@ public sealed class JingleDeckPanel : UserControl
                 DeckButton.ButtonColor = ColorDialog1.Color;
             }
 
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
         }
     }
 
@@ -1002,7 +1002,7 @@ public sealed class JingleDeckPanel : UserControl
                 DeckButton.LoadFile(jingleOpenFileDialog.FileName);
                 Cursor.Current = Cursors.Default;
 
-                DjController.SetIsBusy(true);
+                DjController.SetIsModified(true);
             }
         }
         catch (Exception ex)
@@ -1058,7 +1058,7 @@ public sealed class JingleDeckPanel : UserControl
         {
             DeckButton.TextColor = ColorDialog1.Color;
 
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
         }
     }
 
@@ -1078,14 +1078,14 @@ public sealed class JingleDeckPanel : UserControl
                     ((IJingleItem)TablePanel.Controls[i]).TextColor = ColorDialog1.Color;
             }
 
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
         }
     }
 
     private void MenuItemEmptyTitle_Click(System.Object sender, System.EventArgs e)
     {
         ((SoundButton)ContextMenuStrip1.SourceControl).ClearTags();
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void MenuItem1_Click_1(System.Object sender, System.EventArgs e)
@@ -1106,7 +1106,7 @@ public sealed class JingleDeckPanel : UserControl
         var metaData = DjController.ReadTags(DeckButton.Path);
 
         DeckButton.Title = metaData[AudioFileMetaData.Artist];
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void MenuItem12_Click(System.Object sender, System.EventArgs e)
@@ -1115,7 +1115,7 @@ public sealed class JingleDeckPanel : UserControl
         var metaData = DjController.ReadTags(DeckButton.Path);
 
         DeckButton.Title = metaData[AudioFileMetaData.Title];
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void MenuItem13_Click(System.Object sender, System.EventArgs e)
@@ -1124,7 +1124,7 @@ public sealed class JingleDeckPanel : UserControl
         var metaData = DjController.ReadTags(DeckButton.Path);
 
         DeckButton.Title = metaData[AudioFileMetaData.Album];
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void MenuItem14_Click(System.Object sender, System.EventArgs e)
@@ -1133,7 +1133,7 @@ public sealed class JingleDeckPanel : UserControl
         var metaData = DjController.ReadTags(DeckButton.Path);
 
         DeckButton.Title = metaData[AudioFileMetaData.Album] + " - " + metaData[AudioFileMetaData.Artist];
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void MenuItem15_Click(System.Object sender, System.EventArgs e)
@@ -1143,7 +1143,7 @@ public sealed class JingleDeckPanel : UserControl
 
         DeckButton.Title = metaData[AudioFileMetaData.Album] + " - " + metaData[AudioFileMetaData.Title] + " - " +
                               metaData[AudioFileMetaData.Artist];
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void MenuItem16_Click(System.Object sender, System.EventArgs e)
@@ -1169,7 +1169,7 @@ public sealed class JingleDeckPanel : UserControl
                     ((IJingleItem)TablePanel.Controls[i]).ButtonColor = ColorDialog1.Color;
             }
 
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
         }
     }
 
@@ -1184,7 +1184,7 @@ public sealed class JingleDeckPanel : UserControl
         deckButton.PlayMode = JinglePlayType.Default;
         deckButton.ClipDuration = deckButton.ClipDuration;
 
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void PlayMode_Mix(System.Object sender, System.EventArgs e)
@@ -1193,7 +1193,7 @@ public sealed class JingleDeckPanel : UserControl
         deckButton.PlayMode = JinglePlayType.Mix;
         deckButton.ClipDuration = deckButton.ClipDuration;
 
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void PlayMode_Solo(System.Object sender, System.EventArgs e)
@@ -1202,7 +1202,7 @@ public sealed class JingleDeckPanel : UserControl
         deckButton.PlayMode = JinglePlayType.Solo;
         deckButton.ClipDuration = deckButton.ClipDuration;
 
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private void PlayMode_Duck(System.Object sender, System.EventArgs e)
@@ -1211,7 +1211,7 @@ public sealed class JingleDeckPanel : UserControl
         deckButton.PlayMode = JinglePlayType.Duck;
         deckButton.ClipDuration = deckButton.ClipDuration;
 
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     private int BuildDragDrop(int x, string y)

@@ -49,14 +49,14 @@ public sealed partial class MainForm : Form
     /// </summary>
     private static void ApplyStartOptions()
     {
-        DjController.SetIsStartupDone(Settings.Default.FadeInOnPlay);
-        DjController.SetPreloadCount(Settings.Default.FadeInStepTime);
-        DjController.SetIsShuttingDown(Settings.Default.FadeOutOnStop);
-        DjController.SetDefaultTab(Settings.Default.FadeOutTime);
-        DjController.SetCueCount(Settings.Default.FadingDeckTime);
-        DjController.SetIsDemoMode(Settings.Default.ShowClipInfo);
-        DjController.SetIsPlaying(Settings.Default.HighlightPlaying);
-        DjController.SetIsAutoMixing(Settings.Default.StopOthersOnPlay);
+        DjController.SetFadeInOnPlay(Settings.Default.FadeInOnPlay);
+        DjController.SetFadeInStepTime(Settings.Default.FadeInStepTime);
+        DjController.SetFadeOutOnStop(Settings.Default.FadeOutOnStop);
+        DjController.SetFadeOutTime(Settings.Default.FadeOutTime);
+        DjController.SetFadingDeckTime(Settings.Default.FadingDeckTime);
+        DjController.SetShowClipInfo(Settings.Default.ShowClipInfo);
+        DjController.SetHighlightPlaying(Settings.Default.HighlightPlaying);
+        DjController.SetStopOthersOnPlay(Settings.Default.StopOthersOnPlay);
     }
 
     private void UpdateTitle()
@@ -89,7 +89,7 @@ public sealed partial class MainForm : Form
             }
         }
         DjController.ReloadAllTabs();
-        DjController.SetIsBusy(false);
+        DjController.SetIsModified(false);
         this.CollectionPath = path;
         this.UpdateTitle();
     }
@@ -116,7 +116,7 @@ public sealed partial class MainForm : Form
             items.Add(new JObject { ["Index"] = tab.GetTabIndex(), ["Name"] = tab.GetTabName(), ["Tracks"] = tracks });
         }
         File.WriteAllText(path, new JObject { ["Items"] = items }.ToString());
-        DjController.SetIsBusy(false);
+        DjController.SetIsModified(false);
         this.CollectionPath = path;
         this.UpdateTitle();
     }
@@ -185,7 +185,7 @@ public sealed partial class MainForm : Form
         {
             this.deckTabs.SelectedTab.Text = name;
             this.deckTabs.Invalidate();
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
         }
     }
 
@@ -265,7 +265,7 @@ public sealed partial class MainForm : Form
 
     private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
     {
-        if (!DjController.GetIsBusy())
+        if (!DjController.GetIsModified())
         {
             return;
         }

@@ -89,15 +89,15 @@ public sealed class ReorderableTabControl : TabControl
     {
         var draggedTab = (TabPage)e.Data.GetData(typeof(TabPage));
         var hoverTab = ReturnHoverTab();
-        // Dropping a tab on its own header does nothing; otherwise the tabs move and the control
-        // is marked busy.
+        // Dropping a tab on its own header does nothing; otherwise the tabs move and the collection
+        // is marked modified.
         if (draggedTab == _sourceTab && hoverTab != null && hoverTab != draggedTab)
         {
             SwapTabs(draggedTab, hoverTab);
             // Tags must equal positions after a move because other code reads a tab's place from
             // its Tag.
             UpdateTagOfTabs();
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
         }
         base.OnDragDrop(e);
     }

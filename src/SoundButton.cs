@@ -250,7 +250,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         //Check if file is Global 
         if (UseForGlobalFade)
         {
-            if (DjController.GetInstance().ArmTracks(true, DjController.GetCueCount()))
+            if (DjController.GetInstance().ArmTracks(true, DjController.GetFadingDeckTime()))
             {
                 StartPulse();
             }
@@ -263,11 +263,11 @@ public sealed class SoundButton : DialogButton, IJingleItem
 
         // isFadingIn and fadeInTime start from controller values. A per-tile override replaces
         // both, and an override duration of 0 turns the fade off.
-        bool isFadingIn = DjController.GetIsStartupDone();
+        bool isFadingIn = DjController.GetFadeInOnPlay();
         bool isFadeIn;
 
 
-        int fadeInTime = DjController.GetPreloadCount();
+        int fadeInTime = DjController.GetFadeInStepTime();
         if (FadeInOverride)
         {
             isFadingIn = FadeInOverrideDuration > 0 ? true : false;
@@ -276,8 +276,8 @@ public sealed class SoundButton : DialogButton, IJingleItem
 
         // Here isFadeIn holds whether stopping fades out, and fadeOutTime is that fade's length.
         // Both are passed to Stop.
-        isFadeIn = DjController.GetIsShuttingDown();
-        int fadeOutTime = DjController.GetDefaultTab();
+        isFadeIn = DjController.GetFadeOutOnStop();
+        int fadeOutTime = DjController.GetFadeOutTime();
         if (FadeOutOverride)
         {
             isFadeIn = FadeOutOverrideDuration > 0 ? true : false;
@@ -337,7 +337,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
                 {
                     if (PlayWithFade(isFadingIn, fadeInTime, pId))
                     {
-                        if (DjController.GetIsPlaying())
+                        if (DjController.GetHighlightPlaying())
                         {
                             SetHighlighted(true);
                             return;
@@ -356,7 +356,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
                         DjController.GetPlaylistItems().Remove(this);
                         return;
                     }
-                    if (DjController.GetIsPlaying())
+                    if (DjController.GetHighlightPlaying())
                     {
                         this.SetHighlighted(true);
                     }
@@ -371,9 +371,9 @@ public sealed class SoundButton : DialogButton, IJingleItem
                     }
                     return;
                 }
-                // This path runs when auto-mixing is on or the tile is Solo. It starts this tile
+                // This path runs when StopOthersOnPlay is on or the tile is Solo. It starts this tile
                 // and then stops the others.
-                if (DjController.GetIsAutoMixing() || PlayMode == JinglePlayType.Solo)
+                if (DjController.GetStopOthersOnPlay() || PlayMode == JinglePlayType.Solo)
                 {
                     if (pId != -1)
                     {
@@ -392,14 +392,14 @@ public sealed class SoundButton : DialogButton, IJingleItem
                             DjController.GetPlaylistItems().Remove(this);
                             return;
                         }
-                        if (DjController.GetIsPlaying())
+                        if (DjController.GetHighlightPlaying())
                         {
                             SetHighlighted(true);
                         }
 
                         foreach (IJingleItem playList in currentPlayList)
                         {
-                            // Mix tiles keep playing through auto-mix or Solo starts.
+                            // Mix tiles keep playing through stop-others or Solo starts.
                             if (!playList.Equals(this) && playList.State == JingleState.Playing && playList.PlayMode != JinglePlayType.Mix)
                             {
                                 // Outside Solo, each stopped tile uses its own fade-out override
@@ -428,7 +428,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
                         DjController.GetPlaylistItems().Remove(this);
                         return;
                     }
-                    if (DjController.GetIsPlaying())
+                    if (DjController.GetHighlightPlaying())
                     {
                         SetHighlighted(true);
                         return;
@@ -449,8 +449,8 @@ public sealed class SoundButton : DialogButton, IJingleItem
     private List<KeyValuePair<string, object>> GetFadeOutSettings(IJingleItem b)
     {
         List<KeyValuePair<string, object>> result = new List<KeyValuePair<string, object>>();
-        bool isFadeIn = DjController.GetIsShuttingDown();
-        int fadeOutTime = DjController.GetDefaultTab();
+        bool isFadeIn = DjController.GetFadeOutOnStop();
+        int fadeOutTime = DjController.GetFadeOutTime();
         if (b.FadeOutOverride)
         {
             if (b.FadeOutOverrideDuration > 0)
@@ -538,7 +538,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         this.ButtonColor = this.PauseColor;
         if (isIgnite)
         {
-            this.PlayerMgr.StopTrackAsync(this);
+            this.PlayerMgr.PauseWithFade(this);
             return;
         }
         this.State = JingleState.Paused;
@@ -602,7 +602,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         this.StatusIconIndex = -1;
         this.StatusIconAlignment = ContentAlignment.TopRight;
         Refresh();
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     public void ShowProperties()
@@ -1014,11 +1014,11 @@ public sealed class SoundButton : DialogButton, IJingleItem
     }
 
     /// <summary>
-    /// The length label is built and added only when the controller reports demo mode.
+    /// The length label is built and added only when the controller shows clip info.
     /// </summary>
     protected override void OnCreateControl()
     {
-        if (DjController.GetIsDemoMode())
+        if (DjController.GetShowClipInfo())
         {
             lblLength.AutoSize = false;
             lblLength.Size = new Size(250, 15);
@@ -1135,7 +1135,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         this.FadeOutOverride = b.FadeOutOverride;
         this.FadeOutOverrideDuration = b.FadeOutOverrideDuration;
         Refresh();
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     protected override void Dispose(bool disposing)
@@ -1199,7 +1199,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         PlayerMgr.GetAudioEngine().CloseSound(e.nPlayerIndex);
         // Unsubscribing makes this handler run once for each silence scan.
         PlayerMgr.GetAudioEngine().SilencePositionAvailable -= OnSilencePosition;
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     public void UpdateClipInfo()
@@ -1232,7 +1232,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
             ClipDuration = Regex.Replace(result2, "\\.[0-9]*", string.Empty);
         }
         Refresh();
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
     }
 
     /// <summary>
@@ -1253,7 +1253,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
 
     /// <summary>
     /// The first tick only flips toggleFade. The second tick ends the pulse, so the blink runs for
-    /// about two intervals: 4 s with a cue count of 40. Resetting toggleFade to true makes the next
+    /// about two intervals: 4 s with a fading deck time of 40. Resetting toggleFade to true makes the next
     /// pulse behave the same way.
     /// </summary>
     private void PulseTimer_Tick(object sender, ElapsedEventArgs e)
@@ -1298,9 +1298,9 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         IdleColor = ButtonColor;
         fadeBlinkTimer.Enabled = true;
-        // The result is in milliseconds, and integer division truncates it. For example, a cue
-        // count of 40 gives 40 * 100 / 2 = 2000 ms.
-        pulseTimer.Interval = (DjController.GetCueCount() * 100) / 2;
+        // The result is in milliseconds, and integer division truncates it. For example, a
+        // fading deck time of 40 gives 40 * 100 / 2 = 2000 ms.
+        pulseTimer.Interval = (DjController.GetFadingDeckTime() * 100) / 2;
         pulseTimer.Enabled = true;
     }
 
@@ -1327,7 +1327,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         string artist = PlayerMgr.GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ARTIST);
         string title = PlayerMgr.GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_TITLE);
         PlayerMgr.GetAudioEngine().CloseSound(nPlayerIndex);
-        DjController.SetIsBusy(true);
+        DjController.SetIsModified(true);
         return string.Format("{0} - {1}", artist, title);
     }
 

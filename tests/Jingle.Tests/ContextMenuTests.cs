@@ -12,7 +12,7 @@ public class ContextMenuTests
     {
         using (MainForm form = Ui.Open())
         {
-            DjController.SetCueCount(5);
+            DjController.SetFadingDeckTime(5);
             string clip = Ui.Wav("deck.wav", 0, 10, 0);
             List<SoundButton> buttons = Ui.Buttons(form);
             SoundButton first = Ui.Assign(buttons[0], clip);
@@ -76,11 +76,11 @@ public class ContextMenuTests
             SoundButton button = Ui.Buttons(form)[0];
             JingleDeckPanel deck = (JingleDeckPanel)Ui.Tabs(form).TabPages[0].Controls[0];
             Ui.Field<OpenFileDialog>(deck, "jingleOpenFileDialog").FileName = Ui.Wav("picked.wav", 0, 1, 0);
-            DjController.SetIsBusy(false);
+            DjController.SetIsModified(false);
             Ui.Answer(DialogResult.Cancel);
             Ui.Menu(button, "&Path...");
             Assert.True(Ui.Answered);
-            Assert.False(DjController.GetIsBusy());
+            Assert.False(DjController.GetIsModified());
         }
     }
 
@@ -108,7 +108,7 @@ public class ContextMenuTests
     {
         using (MainForm form = Ui.Open())
         {
-            DjController.SetIsPlaying(true);
+            DjController.SetHighlightPlaying(true);
             SoundButton button = Ui.Assign(Ui.Buttons(form)[0], Ui.Wav("highlight.wav", 0, 5, 0));
             Ui.Click(button);
             Ui.Click(button);

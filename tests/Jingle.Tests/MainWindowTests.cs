@@ -52,7 +52,7 @@ public class MainWindowTests
             Assert.Equal(JingleStatus.Missing, Ui.Buttons(form, 1)[3].Status);
             Assert.Equal(0, Ui.Buttons(form, 1)[3].StatusIconIndex);
             Assert.Null(Ui.Buttons(form, 0)[1].Path);
-            Assert.False(DjController.GetIsBusy());
+            Assert.False(DjController.GetIsModified());
             Assert.Equal(collection, form.CollectionPath);
             Assert.Contains(collection, form.Text);
         }
@@ -63,7 +63,7 @@ public class MainWindowTests
     {
         using (MainForm form = Ui.Open())
         {
-            DjController.SetIsBusy(true);
+            DjController.SetIsModified(true);
             Ui.Answer(DialogResult.Cancel);
             form.Close();
             Assert.True(form.Visible);
@@ -148,7 +148,7 @@ public class MainWindowTests
             Assert.Equal(found, relinked.Path);
             Assert.Equal(JingleStatus.Normal, relinked.Status);
             Assert.Equal(kept, Ui.Buttons(form, 0)[0].Path);
-            Assert.True(DjController.GetIsBusy());
+            Assert.True(DjController.GetIsModified());
         }
     }
 
@@ -172,7 +172,7 @@ public class MainWindowTests
             Assert.Same(first, tabs.TabPages[2]);
             Assert.Equal(2, first.Tag);
             Assert.Equal(0, tabs.TabPages[0].Tag);
-            Assert.True(DjController.GetIsBusy());
+            Assert.True(DjController.GetIsModified());
 
             PointAt(tabs, 4);
             Ui.Call(tabs, "OnDragOver", new DragEventArgs(new DataObject(Ui.Buttons(form, 2)[0]), 0, 0, 0, DragDropEffects.Move, DragDropEffects.None));

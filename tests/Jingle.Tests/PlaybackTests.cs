@@ -85,7 +85,7 @@ public class PlaybackTests
             Assert.Equal(JingleState.FadingOut, plain.State);
             Ui.WaitUntil(() => plain.State == JingleState.Stopped);
 
-            DjController.SetIsAutoMixing(true);
+            DjController.SetStopOthersOnPlay(true);
             Ui.Click(plain);
             Assert.Equal(JingleState.Playing, plain.State);
             Assert.Equal(JingleState.Stopped, solo.State);
@@ -172,8 +172,8 @@ public class PlaybackTests
             Ui.WaitUntil(() => fadeOut.State == JingleState.Stopped);
             Assert.Equal(enumPlayerStatus.SOUND_STOPPED, DjController.GetInstance().GetAudioEngine().GetPlayerStatus(player));
 
-            DjController.SetIsShuttingDown(true);
-            DjController.SetDefaultTab(2);
+            DjController.SetFadeOutOnStop(true);
+            DjController.SetFadeOutTime(2);
             Ui.Click(fadeIn);
             Assert.Equal(JingleState.FadingOut, fadeIn.State);
             Ui.WaitUntil(() => fadeIn.State == JingleState.Stopped);

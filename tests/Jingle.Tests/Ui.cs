@@ -33,9 +33,9 @@ internal static class Ui
         answerer = null;
         answers.Clear();
         MainForm form = new MainForm();
-        DjController.SetIsShuttingDown(false);
-        DjController.SetIsStartupDone(false);
-        DjController.SetIsAutoMixing(false);
+        DjController.SetFadeOutOnStop(false);
+        DjController.SetFadeInOnPlay(false);
+        DjController.SetStopOthersOnPlay(false);
         form.Show();
         Pump();
         return form;
