@@ -63,7 +63,7 @@ public interface IJingleItem
 
     void Stop();
 
-    void Stop(bool isFadeIn);
+    void Stop(bool isFadeOut);
 
-    void Stop(bool isFadeIn, int fadeOutTime);
+    void Stop(bool isFadeOut, int fadeOutTime);
 }

@@ -31,8 +31,8 @@ public sealed class SoundButton : DialogButton, IJingleItem
     private string path;
     private MouseButtons _mouseButtons;
     private System.Windows.Forms.Timer mouseHeldTimer;
-    private SoundButton ctrlDragControl;
-    private ButtonActionCallback _eventButtonClick;
+    private SoundButton rightDragSource;
+    private ButtonActionCallback _stateChanged;
     private IContainer components;
     private string lengthString;
     private string statusText;
@@ -43,11 +43,11 @@ public sealed class SoundButton : DialogButton, IJingleItem
     private int _rate;
     private bool loop;
     private bool alternate;
-    private bool fadeInPath;
-    private bool fadeOutPath;
+    private bool fadeInOverride;
+    private bool fadeOutOverride;
     private bool isDucked;
-    private int _fadeInPathDuration;
-    private int _fadeOutPathDuration;
+    private int _fadeInOverrideDuration;
+    private int _fadeOutOverrideDuration;
     private Keys _shortCut;
     private bool useForGlobalFade;
     private bool highlighted;
@@ -128,7 +128,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         if (mevent.Button == System.Windows.Forms.MouseButtons.Right)
         {
-            this.ctrlDragControl = this;
+            this.rightDragSource = this;
         }
         base.OnMouseDown(mevent);
     }
@@ -137,7 +137,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         if (mevent.Button == System.Windows.Forms.MouseButtons.Right)
         {
-            this.ctrlDragControl = null;
+            this.rightDragSource = null;
         }
         base.OnMouseUp(mevent);
     }
@@ -146,9 +146,9 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         // Only a stopped tile that has a file, or a global-fade tile, can be dragged. A
         // right-button press inside this control is required first.
-        if (mevent.Button == System.Windows.Forms.MouseButtons.Right && this.ctrlDragControl != null && this.State == JingleState.Stopped && (!string.IsNullOrEmpty(this.Path) || this.UseForGlobalFade))
+        if (mevent.Button == System.Windows.Forms.MouseButtons.Right && this.rightDragSource != null && this.State == JingleState.Stopped && (!string.IsNullOrEmpty(this.Path) || this.UseForGlobalFade))
         {
-            base.DoDragDrop(this.ctrlDragControl, DragDropEffects.Move);
+            base.DoDragDrop(this.rightDragSource, DragDropEffects.Move);
         }
         base.OnMouseMove(mevent);
     }
@@ -158,12 +158,12 @@ public sealed class SoundButton : DialogButton, IJingleItem
         [MethodImpl(MethodImplOptions.Synchronized)]
         add
         {
-            this._eventButtonClick = (ButtonActionCallback)Delegate.Combine(this._eventButtonClick, value);
+            this._stateChanged = (ButtonActionCallback)Delegate.Combine(this._stateChanged, value);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
         remove
         {
-            this._eventButtonClick = (ButtonActionCallback)Delegate.Remove(this._eventButtonClick, value);
+            this._stateChanged = (ButtonActionCallback)Delegate.Remove(this._stateChanged, value);
         }
     }
 
@@ -173,10 +173,10 @@ public sealed class SoundButton : DialogButton, IJingleItem
     /// </summary>
     private void OnStateChanged(PlaybackStateEventArgs e)
     {
-        if (this._eventButtonClick != null)
+        if (this._stateChanged != null)
         {
             this.currentStatus = e.PlayState;
-            this._eventButtonClick(this, e);
+            this._stateChanged(this, e);
         }
     }
 
@@ -264,7 +264,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
         // isFadingIn and fadeInTime start from controller values. A per-tile override replaces
         // both, and an override duration of 0 turns the fade off.
         bool isFadingIn = DjController.GetFadeInOnPlay();
-        bool isFadeIn;
+        bool isFadingOut;
 
 
         int fadeInTime = DjController.GetFadeInStepTime();
@@ -274,13 +274,12 @@ public sealed class SoundButton : DialogButton, IJingleItem
             fadeInTime = FadeInOverrideDuration;
         }
 
-        // Here isFadeIn holds whether stopping fades out, and fadeOutTime is that fade's length.
-        // Both are passed to Stop.
-        isFadeIn = DjController.GetFadeOutOnStop();
+        // isFadingOut and fadeOutTime are passed to Stop.
+        isFadingOut = DjController.GetFadeOutOnStop();
         int fadeOutTime = DjController.GetFadeOutTime();
         if (FadeOutOverride)
         {
-            isFadeIn = FadeOutOverrideDuration > 0 ? true : false;
+            isFadingOut = FadeOutOverrideDuration > 0 ? true : false;
             fadeOutTime = FadeOutOverrideDuration;
         }
 
@@ -309,7 +308,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
                 }
                 else
                 {
-                    this.Stop(isFadeIn, fadeOutTime);
+                    this.Stop(isFadingOut, fadeOutTime);
                     // Stopping a Duck tile brings back the other playing tiles that were ducked.
                     if (this.PlayMode == JinglePlayType.Duck)
                     {
@@ -381,7 +380,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
                         {
                             // Solo always fades the others out over 30, whatever their own fade
                             // settings are.
-                            isFadeIn = true;
+                            isFadingOut = true;
                             fadeOutTime = 30;
                         }
                         // The snapshot is taken before this tile starts, so tiles started after
@@ -407,10 +406,10 @@ public sealed class SoundButton : DialogButton, IJingleItem
                                 if (PlayMode != JinglePlayType.Solo)
                                 {
                                     List<KeyValuePair<string, object>> value = GetFadeOutSettings(playList);
-                                    isFadeIn = (bool)value[0].Value;
+                                    isFadingOut = (bool)value[0].Value;
                                     fadeOutTime = (int)value[1].Value;
                                 }
-                                playList.Stop(isFadeIn, fadeOutTime);
+                                playList.Stop(isFadingOut, fadeOutTime);
                             }
                         }
                     }
@@ -446,24 +445,24 @@ public sealed class SoundButton : DialogButton, IJingleItem
     /// Callers read this list by position: index 0 is the fade flag (bool) and index 1 is the time
     /// (int). An override of 0 means a hard stop.
     /// </summary>
-    private List<KeyValuePair<string, object>> GetFadeOutSettings(IJingleItem b)
+    private List<KeyValuePair<string, object>> GetFadeOutSettings(IJingleItem item)
     {
         List<KeyValuePair<string, object>> result = new List<KeyValuePair<string, object>>();
-        bool isFadeIn = DjController.GetFadeOutOnStop();
+        bool isFadingOut = DjController.GetFadeOutOnStop();
         int fadeOutTime = DjController.GetFadeOutTime();
-        if (b.FadeOutOverride)
+        if (item.FadeOutOverride)
         {
-            if (b.FadeOutOverrideDuration > 0)
+            if (item.FadeOutOverrideDuration > 0)
             {
-                isFadeIn = true;
-                fadeOutTime = b.FadeOutOverrideDuration;
+                isFadingOut = true;
+                fadeOutTime = item.FadeOutOverrideDuration;
             }
             else
             {
-                isFadeIn = false;
+                isFadingOut = false;
             }
         }
-        result.Add(new KeyValuePair<string, object>("Fadeout", isFadeIn));
+        result.Add(new KeyValuePair<string, object>("Fadeout", isFadingOut));
         result.Add(new KeyValuePair<string, object>("FadeoutTime", fadeOutTime));
         return result;
     }
@@ -501,9 +500,9 @@ public sealed class SoundButton : DialogButton, IJingleItem
         return false;
     }
 
-    public void Stop(bool isFadeIn)
+    public void Stop(bool isFadeOut)
     {
-        this.Stop(isFadeIn, 0);
+        this.Stop(isFadeOut, 0);
     }
 
     /// <summary>
@@ -511,10 +510,10 @@ public sealed class SoundButton : DialogButton, IJingleItem
     /// Stopped. The player ID is cleared after the controller is told to stop, so the controller
     /// still sees the old ID.
     /// </summary>
-    public void Stop(bool isFadeIn, int fadeOutTime)
+    public void Stop(bool isFadeOut, int fadeOutTime)
     {
         this.blinkTimer.Enabled = false;
-        if (isFadeIn)
+        if (isFadeOut)
         {
             this.ButtonColor = Color.Pink;
             this.State = JingleState.FadingOut;
@@ -524,19 +523,19 @@ public sealed class SoundButton : DialogButton, IJingleItem
             this.ButtonColor = this.IdleColor;
             this.State = JingleState.Stopped;
         }
-        this.PlayerMgr.StopOrFade(this, isFadeIn, fadeOutTime);
+        this.PlayerMgr.StopOrFade(this, isFadeOut, fadeOutTime);
         this.PlayerID = -1;
     }
 
     /// <summary>
-    /// With isIgnite, the track is stopped and the State is left unchanged. Only the colour changes
-    /// to the pause colour.
+    /// With withFade, the track fades out and pauses and the State is left unchanged. Only the
+    /// colour changes to the pause colour.
     /// </summary>
-    public void Pause(bool isIgnite)
+    public void Pause(bool withFade)
     {
         this.blinkTimer.Stop();
         this.ButtonColor = this.PauseColor;
-        if (isIgnite)
+        if (withFade)
         {
             this.PlayerMgr.PauseWithFade(this);
             return;
@@ -546,15 +545,15 @@ public sealed class SoundButton : DialogButton, IJingleItem
     }
 
     /// <summary>
-    /// This turns the play colour and blinking back on before the audio resumes. isFadingOK picks a
+    /// This turns the play colour and blinking back on before the audio resumes. withFade picks a
     /// fade-in resume.
     /// </summary>
-    public void Resume(bool isFadingOK)
+    public void Resume(bool withFade)
     {
         this.ButtonColor = this.PlayColor;
         this.State = JingleState.Playing;
         this.blinkTimer.Start();
-        if (isFadingOK)
+        if (withFade)
         {
             this.PlayerMgr.ResumeWithFade(this);
             return;
@@ -889,11 +888,11 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         get
         {
-            return this.fadeInPath;
+            return this.fadeInOverride;
         }
         set
         {
-            this.fadeInPath = value;
+            this.fadeInOverride = value;
         }
     }
 
@@ -901,11 +900,11 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         get
         {
-            return this.fadeOutPath;
+            return this.fadeOutOverride;
         }
         set
         {
-            this.fadeOutPath = value;
+            this.fadeOutOverride = value;
         }
     }
 
@@ -943,11 +942,11 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         get
         {
-            return this._fadeInPathDuration;
+            return this._fadeInOverrideDuration;
         }
         set
         {
-            this._fadeInPathDuration = value;
+            this._fadeInOverrideDuration = value;
         }
     }
 
@@ -955,11 +954,11 @@ public sealed class SoundButton : DialogButton, IJingleItem
     {
         get
         {
-            return this._fadeOutPathDuration;
+            return this._fadeOutOverrideDuration;
         }
         set
         {
-            this._fadeOutPathDuration = value;
+            this._fadeOutOverrideDuration = value;
         }
     }
 
@@ -1027,7 +1026,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
             lblLength.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
             lblLength.BackColor = Color.Transparent;
             lblLength.Font = DjController.LoadFont(8f);
-            lblLength.MouseDown += new MouseEventHandler(_MouseDown);
+            lblLength.MouseDown += new MouseEventHandler(LblLength_MouseDown);
             lblLength.MouseEnter += new EventHandler(Ctrl_MouseEnter);
             lblLength.MouseLeave += new EventHandler(Ctrl_MouseLeave);
             base.Controls.Add(lblLength);
@@ -1048,7 +1047,7 @@ public sealed class SoundButton : DialogButton, IJingleItem
     /// <summary>
     /// A left click on the label acts as a click on the tile.
     /// </summary>
-    private void _MouseDown(object sender, MouseEventArgs e)
+    private void LblLength_MouseDown(object sender, MouseEventArgs e)
     {
         if (e.Button == MouseButtons.Left)
         {
