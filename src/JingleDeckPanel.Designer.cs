@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Drawing;
-using System.Diagnostics;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Collections.Generic;
@@ -27,7 +26,7 @@ public sealed class JingleDeckPanel : UserControl
     private ToolStripSeparator ToolStripSeparator3;
     private ToolStripMenuItem MenuItemChangeColor;
     private ToolStripMenuItem editTextColourToolStripMenuItem;
-    private ToolStripMenuItem MenuItem19;
+    private ToolStripMenuItem MenuItemFillPageColor;
     private ToolStripMenuItem MenuItemFillPage;
     private ToolStripSeparator ToolStripSeparator4;
     private ToolStripMenuItem MenuItemPasteTitle;
@@ -86,7 +85,7 @@ public sealed class JingleDeckPanel : UserControl
         this.ToolStripSeparator3 = new System.Windows.Forms.ToolStripSeparator();
         this.MenuItemChangeColor = new System.Windows.Forms.ToolStripMenuItem();
         this.editTextColourToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-        this.MenuItem19 = new System.Windows.Forms.ToolStripMenuItem();
+        this.MenuItemFillPageColor = new System.Windows.Forms.ToolStripMenuItem();
         this.MenuItemFillPage = new System.Windows.Forms.ToolStripMenuItem();
         this.ToolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
         this.PlayModeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -141,7 +140,7 @@ public sealed class JingleDeckPanel : UserControl
         this.ToolStripSeparator3,
         this.MenuItemChangeColor,
         this.editTextColourToolStripMenuItem,
-        this.MenuItem19,
+        this.MenuItemFillPageColor,
         this.MenuItemFillPage,
         this.ToolStripSeparator4,
         this.PlayModeToolStripMenuItem,
@@ -213,12 +212,12 @@ public sealed class JingleDeckPanel : UserControl
         this.editTextColourToolStripMenuItem.Text = "&Edit Text Colour";
         this.editTextColourToolStripMenuItem.Click += new System.EventHandler(this.ContextMenu_EditTextColor);
         // 
-        // MenuItem19
+        // MenuItemFillPageColor
         // 
-        this.MenuItem19.Name = "MenuItem19";
-        this.MenuItem19.Size = new System.Drawing.Size(197, 22);
-        this.MenuItem19.Text = "Fill &Page Backgrounds";
-        this.MenuItem19.Click += new System.EventHandler(this.MenuItem19_Click);
+        this.MenuItemFillPageColor.Name = "MenuItemFillPageColor";
+        this.MenuItemFillPageColor.Size = new System.Drawing.Size(197, 22);
+        this.MenuItemFillPageColor.Text = "Fill &Page Backgrounds";
+        this.MenuItemFillPageColor.Click += new System.EventHandler(this.MenuItemFillPageColor_Click);
         // 
         // MenuItemFillPage
         // 
@@ -293,42 +292,42 @@ public sealed class JingleDeckPanel : UserControl
         this.useArtistToolStripMenuItem.Name = "useArtistToolStripMenuItem";
         this.useArtistToolStripMenuItem.Size = new System.Drawing.Size(245, 22);
         this.useArtistToolStripMenuItem.Text = "Use &Artist";
-        this.useArtistToolStripMenuItem.Click += new System.EventHandler(this.MenuItem11_Click);
+        this.useArtistToolStripMenuItem.Click += new System.EventHandler(this.UseArtist_Click);
         // 
         // useTitleToolStripMenuItem
         // 
         this.useTitleToolStripMenuItem.Name = "useTitleToolStripMenuItem";
         this.useTitleToolStripMenuItem.Size = new System.Drawing.Size(245, 22);
         this.useTitleToolStripMenuItem.Text = "Use &Title";
-        this.useTitleToolStripMenuItem.Click += new System.EventHandler(this.MenuItem12_Click);
+        this.useTitleToolStripMenuItem.Click += new System.EventHandler(this.UseTitle_Click);
         // 
         // useAlbumToolStripMenuItem
         // 
         this.useAlbumToolStripMenuItem.Name = "useAlbumToolStripMenuItem";
         this.useAlbumToolStripMenuItem.Size = new System.Drawing.Size(245, 22);
         this.useAlbumToolStripMenuItem.Text = "Use Al&bum";
-        this.useAlbumToolStripMenuItem.Click += new System.EventHandler(this.MenuItem13_Click);
+        this.useAlbumToolStripMenuItem.Click += new System.EventHandler(this.UseAlbum_Click);
         // 
         // useAlbumArtistToolStripMenuItem
         // 
         this.useAlbumArtistToolStripMenuItem.Name = "useAlbumArtistToolStripMenuItem";
         this.useAlbumArtistToolStripMenuItem.Size = new System.Drawing.Size(245, 22);
         this.useAlbumArtistToolStripMenuItem.Text = "Use Album - Artist";
-        this.useAlbumArtistToolStripMenuItem.Click += new System.EventHandler(this.MenuItem14_Click);
+        this.useAlbumArtistToolStripMenuItem.Click += new System.EventHandler(this.UseAlbumArtist_Click);
         // 
         // useAlbumTitleArtistToolStripMenuItem
         // 
         this.useAlbumTitleArtistToolStripMenuItem.Name = "useAlbumTitleArtistToolStripMenuItem";
         this.useAlbumTitleArtistToolStripMenuItem.Size = new System.Drawing.Size(245, 22);
         this.useAlbumTitleArtistToolStripMenuItem.Text = "Use Album - Title - Artist";
-        this.useAlbumTitleArtistToolStripMenuItem.Click += new System.EventHandler(this.MenuItem15_Click);
+        this.useAlbumTitleArtistToolStripMenuItem.Click += new System.EventHandler(this.UseAlbumTitleArtist_Click);
         // 
         // useFileNameToolStripMenuItem
         // 
         this.useFileNameToolStripMenuItem.Name = "useFileNameToolStripMenuItem";
         this.useFileNameToolStripMenuItem.Size = new System.Drawing.Size(245, 22);
         this.useFileNameToolStripMenuItem.Text = "Use &Filename";
-        this.useFileNameToolStripMenuItem.Click += new System.EventHandler(this.MenuItem16_Click);
+        this.useFileNameToolStripMenuItem.Click += new System.EventHandler(this.UseFileName_Click);
         // 
         // MenuItemSilence
         // 
@@ -366,7 +365,7 @@ public sealed class JingleDeckPanel : UserControl
         this.MenuItemFading.Name = "MenuItemFading";
         this.MenuItemFading.Size = new System.Drawing.Size(197, 22);
         this.MenuItemFading.Text = "Fading &Deck";
-        this.MenuItemFading.Click += new System.EventHandler(this.MenuItem1_Click_1);
+        this.MenuItemFading.Click += new System.EventHandler(this.MenuItemFading_Click);
         // 
         // JingleDeckPanel
         // 
@@ -546,7 +545,6 @@ public sealed class JingleDeckPanel : UserControl
 
     public void RebuildButtons(int deckIndex, bool dontClear)
     {
-        var stopwatch = Stopwatch.StartNew();
         CurrentTableButtonLayoutPanel.SuspendLayout();
 
         if (!dontClear)
@@ -591,8 +589,6 @@ public sealed class JingleDeckPanel : UserControl
         if (dontClear)
             CurrentTableButtonLayoutPanel.RebuildLayout();
         CurrentTableButtonLayoutPanel.Refresh();
-        stopwatch.Stop();
-        var milliseconds = stopwatch.ElapsedMilliseconds;
     }
 
     public int GetColumns()
@@ -712,7 +708,7 @@ public sealed class JingleDeckPanel : UserControl
             var messageBoxResult = MessageBox.Show(Resources.ClearJingleConfirmation,
                 Resources.ConfirmClearJingle, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 
-            // Cancalled
+            // Cancelled
             if (messageBoxResult == DialogResult.Cancel)
                 return;
         }
@@ -898,9 +894,9 @@ public sealed class JingleDeckPanel : UserControl
 
     private void ContextMenu_Properties(System.Object sender, System.EventArgs e)
     {
-        var Form1 = new JingleEditDialog((SoundButton)ContextMenuStrip1.SourceControl);
+        var dialog = new JingleEditDialog((SoundButton)ContextMenuStrip1.SourceControl);
 
-        Form1.ShowDialog();
+        dialog.ShowDialog();
     }
 
     private void ContextMenu_Opening(System.Object sender, CancelEventArgs e)
@@ -1028,7 +1024,7 @@ public sealed class JingleDeckPanel : UserControl
             var messageBoxResult = MessageBox.Show(Resources.ClearJingleConfirmation,
                 Resources.ConfirmClearJingle, MessageBoxButtons.OKCancel, MessageBoxIcon.Question);
 
-            // Cancalled
+            // Cancelled
             if (messageBoxResult == DialogResult.Cancel)
                 return;
         }
@@ -1088,7 +1084,7 @@ public sealed class JingleDeckPanel : UserControl
         DjController.SetIsModified(true);
     }
 
-    private void MenuItem1_Click_1(System.Object sender, System.EventArgs e)
+    private void MenuItemFading_Click(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
         DeckButton.ClearTags();
@@ -1100,7 +1096,7 @@ public sealed class JingleDeckPanel : UserControl
         DeckButton.Font = DjController.LoadFont((float)Settings.Default.ButtonFontSize);
     }
 
-    private void MenuItem11_Click(System.Object sender, System.EventArgs e)
+    private void UseArtist_Click(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
         var metaData = DjController.ReadTags(DeckButton.Path);
@@ -1109,7 +1105,7 @@ public sealed class JingleDeckPanel : UserControl
         DjController.SetIsModified(true);
     }
 
-    private void MenuItem12_Click(System.Object sender, System.EventArgs e)
+    private void UseTitle_Click(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
         var metaData = DjController.ReadTags(DeckButton.Path);
@@ -1118,7 +1114,7 @@ public sealed class JingleDeckPanel : UserControl
         DjController.SetIsModified(true);
     }
 
-    private void MenuItem13_Click(System.Object sender, System.EventArgs e)
+    private void UseAlbum_Click(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
         var metaData = DjController.ReadTags(DeckButton.Path);
@@ -1127,7 +1123,7 @@ public sealed class JingleDeckPanel : UserControl
         DjController.SetIsModified(true);
     }
 
-    private void MenuItem14_Click(System.Object sender, System.EventArgs e)
+    private void UseAlbumArtist_Click(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
         var metaData = DjController.ReadTags(DeckButton.Path);
@@ -1136,7 +1132,7 @@ public sealed class JingleDeckPanel : UserControl
         DjController.SetIsModified(true);
     }
 
-    private void MenuItem15_Click(System.Object sender, System.EventArgs e)
+    private void UseAlbumTitleArtist_Click(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
         var metaData = DjController.ReadTags(DeckButton.Path);
@@ -1146,13 +1142,13 @@ public sealed class JingleDeckPanel : UserControl
         DjController.SetIsModified(true);
     }
 
-    private void MenuItem16_Click(System.Object sender, System.EventArgs e)
+    private void UseFileName_Click(System.Object sender, System.EventArgs e)
     {
         var DeckButton = (SoundButton)ContextMenuStrip1.SourceControl;
         DeckButton.Title = DjController.GetDisplayTitle(DeckButton.Path);
     }
 
-    private void MenuItem19_Click(System.Object sender, System.EventArgs e)
+    private void MenuItemFillPageColor_Click(System.Object sender, System.EventArgs e)
     {
         ButtonGrid TablePanel;
 
@@ -1214,8 +1210,8 @@ public sealed class JingleDeckPanel : UserControl
         DjController.SetIsModified(true);
     }
 
-    private int BuildDragDrop(int x, string y)
+    private int BuildDragDrop(int position, string path)
     {
-        return BuildDragDrop(y, x);
+        return BuildDragDrop(path, position);
     }
 }
