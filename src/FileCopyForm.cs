@@ -87,12 +87,12 @@ public sealed class FileCopyForm : Form
     this.remainingKeysListBox.Items.Clear();
     if (details.Count > 0)
     {
-      object firstValue;
-      details.TryGetValue(StringTable.oh(-2068239147), out firstValue);
-      this.primaryInfoTextBox.Text = (firstValue ?? (object) StringTable.oh(-2068243697)).ToString();
-      object secondValue;
-      details.TryGetValue(StringTable.oh(-2068239112), out secondValue);
-      this.secondaryInfoTextBox.Text = (secondValue ?? (object) StringTable.oh(-2068243697)).ToString();
+      object fileCount;
+      details.TryGetValue(StringTable.oh(-2068239147), out fileCount);
+      this.primaryInfoTextBox.Text = (fileCount ?? (object) StringTable.oh(-2068243697)).ToString();
+      object missingCount;
+      details.TryGetValue(StringTable.oh(-2068239112), out missingCount);
+      this.secondaryInfoTextBox.Text = (missingCount ?? (object) StringTable.oh(-2068243697)).ToString();
       object sizeValue;
       details.TryGetValue(StringTable.oh(-2068239196), out sizeValue);
       // A missing size entry counts as zero bytes. The same byte count is formatted twice, once in

@@ -250,8 +250,8 @@ partial class RecorderForm
         this.MinimizeBox = false;
         this.Name = "FormchooseDevice";
         this.Text = "Add To Library";
-        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormAddToLibrary_FormClosing);
-        this.Load += new System.EventHandler(this.FormAddToLibrary_Load);
+        this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.RecorderForm_FormClosing);
+        this.Load += new System.EventHandler(this.RecorderForm_Load);
         this.statusStrip1.ResumeLayout(false);
         this.statusStrip1.PerformLayout();
         this.ResumeLayout(false);

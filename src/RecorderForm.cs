@@ -17,14 +17,14 @@ public sealed partial class RecorderForm : Form
         InitializeComponent();
     }
 
-    private void FormAddToLibrary_Load(object sender, EventArgs e)
+    private void RecorderForm_Load(object sender, EventArgs e)
     {
         // The recorder must be initialised before any device, channel or format can be queried
         // below.
         audioSoundRecorder1.InitRecorder(0, -1);
 
-        short num = audioSoundRecorder1.GetInputDevicesCount();
-        for (short i = 0; i < num; i++)
+        short deviceCount = audioSoundRecorder1.GetInputDevicesCount();
+        for (short i = 0; i < deviceCount; i++)
         {
             string desc = audioSoundRecorder1.GetInputDeviceDesc(i);
             comboBoxInputDevice.Items.Add(desc);
@@ -76,8 +76,8 @@ public sealed partial class RecorderForm : Form
         // Adds the channel names in the combo box
         short device = _currInputDeviceSelected;
 
-        short num2 = audioSoundRecorder1.GetInputDeviceChannelsCount(device);
-        for (short i = 0; i < num2; i++)
+        short channelCount = audioSoundRecorder1.GetInputDeviceChannelsCount(device);
+        for (short i = 0; i < channelCount; i++)
         {
             string desc = audioSoundRecorder1.GetInputDeviceChannelDesc(device, i);
             comboBoxChannel.Items.Add(desc);
@@ -222,7 +222,7 @@ public sealed partial class RecorderForm : Form
         buttonStartRecording.BackColor = buttonStopRecording.BackColor;
     }
 
-    private void FormAddToLibrary_FormClosing(object sender, FormClosingEventArgs e)
+    private void RecorderForm_FormClosing(object sender, FormClosingEventArgs e)
     {
         SavePreference();
     }
