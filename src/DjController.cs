@@ -9,6 +9,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using AudioDjStudio;
+using Jingle.Enums;
 using LogicNP.CryptoLicensing;
 using Newtonsoft.Json;
 using NLog;
@@ -525,18 +526,18 @@ public sealed partial class DjController
             if (memoryStream != null)
             {
                 fontData = new byte[memoryStream.Length];
-                memoryStream.Read(fontData, 0, (int)fontData.Length);
+                memoryStream.Read(fontData, 0, fontData.Length);
                 uint fontCount = 0;
                 // Also registers the same bytes with GDI for this process. The returned handle is
                 // not kept in fontHandle here.
-                DjController.AddFontMemResourceEx(fontData, (int)fontData.Length, IntPtr.Zero, out fontCount);
+                DjController.AddFontMemResourceEx(fontData, fontData.Length, IntPtr.Zero, out fontCount);
                 // AddMemoryFont takes a native pointer, so the managed bytes are copied into
                 // unmanaged memory first. The collection reads that block for as long as it is
                 // used, so the block stays allocated with it.
-                fontMemory = Marshal.AllocCoTaskMem((int)fontData.Length);
-                Marshal.Copy(fontData, 0, fontMemory, (int)fontData.Length);
+                fontMemory = Marshal.AllocCoTaskMem(fontData.Length);
+                Marshal.Copy(fontData, 0, fontMemory, fontData.Length);
                 DjController.fontCollection = new PrivateFontCollection();
-                DjController.fontCollection.AddMemoryFont(fontMemory, (int)fontData.Length);
+                DjController.fontCollection.AddMemoryFont(fontMemory, fontData.Length);
             }
         }
         if (DjController.fontCollection.Families.Length != 0)
@@ -559,7 +560,7 @@ public sealed partial class DjController
         }
         else
         {
-            DjController.SetCurrentPlayer((short)0);
+            DjController.SetCurrentPlayer(0);
         }
         enumPlayerStatus playerStatus = this.GetAudioEngine().GetPlayerStatus(DjController.GetCurrentPlayer());
         if (playerStatus == enumPlayerStatus.SOUND_STOPPED || playerStatus == enumPlayerStatus.SOUND_NONE)
@@ -607,17 +608,17 @@ public sealed partial class DjController
     private void DuckTrack(IJingleItem track)
     {
         float volume = this.GetAudioEngine().StreamVolumeDirectSoundBufferGet(track.PlayerID, enumVolumeScales.SCALE_LINEAR);
-        if (volume <= (float)Settings.Default.DuckLevel)
+        if (volume <= Settings.Default.DuckLevel)
         {
             return;
         }
         int delay = (int)(500f / volume);
-        for (float j = volume; j >= (float)Settings.Default.DuckLevel; j--)
+        for (float j = volume; j >= Settings.Default.DuckLevel; j--)
         {
             Thread.Sleep(delay);
             this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, j, enumVolumeScales.SCALE_LINEAR);
         }
-        this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, (float)Settings.Default.DuckLevel, enumVolumeScales.SCALE_LINEAR);
+        this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, Settings.Default.DuckLevel, enumVolumeScales.SCALE_LINEAR);
     }
 
     /// <summary>
@@ -649,7 +650,7 @@ public sealed partial class DjController
         for (int i = Settings.Default.DuckLevel; i <= 100; i++)
         {
             Thread.Sleep(5);
-            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, (float)i, enumVolumeScales.SCALE_LINEAR);
+            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, i, enumVolumeScales.SCALE_LINEAR);
         }
         this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(track.PlayerID, 100f, enumVolumeScales.SCALE_LINEAR);
     }
@@ -686,7 +687,7 @@ public sealed partial class DjController
         for (int i = 0; i <= 100; i++)
         {
             Thread.Sleep(fadeStep);
-            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, (float)i, enumVolumeScales.SCALE_LINEAR);
+            this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, i, enumVolumeScales.SCALE_LINEAR);
         }
         this.GetAudioEngine().StreamVolumeDirectSoundBufferSet(player, 100f, enumVolumeScales.SCALE_LINEAR);
         this.FadingPlayer = -1;
@@ -759,15 +760,15 @@ public sealed partial class DjController
             if (track.Amplify != 100)
             {
                 this.GetAudioEngine().Effects.PreAmplifierEnable(player, true);
-                this.GetAudioEngine().Effects.PreAmplifierValueSet(player, (float)track.Amplify, enumVolumeScales.SCALE_LINEAR);
+                this.GetAudioEngine().Effects.PreAmplifierValueSet(player, track.Amplify, enumVolumeScales.SCALE_LINEAR);
             }
             else
             {
                 this.GetAudioEngine().Effects.PreAmplifierEnable(player, false);
             }
-            this.GetAudioEngine().Effects.PlaybackRateSet(player, (float)track.Rate);
-            this.GetAudioEngine().Effects.PlaybackPitchSet(player, (float)track.Pitch);
-            this.GetAudioEngine().Effects.PlaybackTempoSet(player, (float)track.Tempo);
+            this.GetAudioEngine().Effects.PlaybackRateSet(player, track.Rate);
+            this.GetAudioEngine().Effects.PlaybackPitchSet(player, track.Pitch);
+            this.GetAudioEngine().Effects.PlaybackTempoSet(player, track.Tempo);
             if (!track.Loop)
             {
                 this.GetAudioEngine().PlaySoundRange(player, startPosition, endPosition);
@@ -798,7 +799,7 @@ public sealed partial class DjController
         {
             if (fadeOut)
             {
-                (new DjController.StopFadeAction(this.FadeAndStop)).BeginInvoke((short)track.PlayerID, track, fadeStep, null, null);
+                (new DjController.StopFadeAction(this.FadeAndStop)).BeginInvoke(track.PlayerID, track, fadeStep, null, null);
                 return;
             }
             this.GetAudioEngine().StopSound(track.PlayerID);
@@ -868,7 +869,7 @@ public sealed partial class DjController
     {
         track.PlayerID = 0;
         DjController.GetInstance().GetAudioEngine().PlayListAddItem(0, track.Path, 32767);
-        this.RaiseTrackRequest(new TrackRequest(default(DeckKind), track, 0));
+        this.RaiseTrackRequest(new TrackRequest(DeckKind.Jingle, track, 0));
     }
 
     /// <summary>
@@ -1097,14 +1098,14 @@ public sealed partial class DjController
 
     /// <summary>
     /// Works on a clone of the playlist, so items can change the shared list while they are being
-    /// armed. Returns true if at least one item in state 0 was armed.
+    /// armed. Returns true if at least one playing item was armed.
     /// </summary>
     public bool ArmTracks(bool fadeOut, int fadeStep)
     {
         bool armed = false;
         foreach (IJingleItem item in (ArrayList)DjController.GetPlaylistItems().Clone())
         {
-            if ((int)item.State != 0)
+            if (item.State != JingleState.Playing)
             {
                 continue;
             }
@@ -1241,14 +1242,14 @@ public sealed partial class DjController
             if (File.Exists(track.Path))
             {
                 string extension = System.IO.Path.GetExtension(track.Path).ToLower();
-                DjController.AddToTotal(summary, extension, (long)(new FileInfo(track.Path).Length));
-                DjController.AddToTotal(summary, StringTable.oh(-2068239196), (new FileInfo(track.Path).Length));
-                DjController.AddToTotal(summary, StringTable.oh(-2068239147), (long)1);
+                DjController.AddToTotal(summary, extension, new FileInfo(track.Path).Length);
+                DjController.AddToTotal(summary, StringTable.oh(-2068239196), new FileInfo(track.Path).Length);
+                DjController.AddToTotal(summary, StringTable.oh(-2068239147), 1);
             }
             else
             {
-                DjController.AddToTotal(summary, StringTable.oh(-2068239112), (long)1);
-                DjController.AddToTotal(summary, StringTable.oh(-2068239136) + DjController.GetTabTitle(track.DeckIndex) + StringTable.oh(-2068239339) + track.Title + StringTable.oh(-2068239339) + track.Path, (long)1);
+                DjController.AddToTotal(summary, StringTable.oh(-2068239112), 1);
+                DjController.AddToTotal(summary, StringTable.oh(-2068239136) + DjController.GetTabTitle(track.DeckIndex) + StringTable.oh(-2068239339) + track.Title + StringTable.oh(-2068239339) + track.Path, 1);
             }
         }
         return summary;
@@ -1321,9 +1322,9 @@ public sealed partial class DjController
         short player = DjController.GetInstance().NextPlayer();
         DjController.GetInstance().GetAudioEngine().LoadSound(player, path, true);
         DjController.GetInstance().GetAudioEngine().TagsReader.ALL_AnalyzeSoundOnPlayer(player);
-        tags.Add(StringTable.oh(-2068239345), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ARTIST));
-        tags.Add(StringTable.oh(-2068239300), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ALBUM));
-        tags.Add(StringTable.oh(-2068239320), DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_TITLE));
+        tags.Add(AudioFileMetaData.Artist, DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ARTIST));
+        tags.Add(AudioFileMetaData.Album, DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_ALBUM));
+        tags.Add(AudioFileMetaData.Title, DjController.GetInstance().GetAudioEngine().TagsReader.ALL_CommonFrameGet(enumTagFields.TAG_FIELD_TITLE));
         DjController.GetInstance().GetAudioEngine().CloseSound(player);
         return tags;
     }

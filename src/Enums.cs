@@ -1,8 +1,5 @@
 namespace Jingle.Enums
 {
-    /// <summary>
-    /// Playing must stay 0: DjController.ArmTracks arms the items whose state is 0.
-    /// </summary>
     public enum JingleState
     {
         Playing = 0,

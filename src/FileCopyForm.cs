@@ -89,15 +89,15 @@ public sealed class FileCopyForm : Form
     {
       object fileCount;
       details.TryGetValue(StringTable.oh(-2068239147), out fileCount);
-      this.primaryInfoTextBox.Text = (fileCount ?? (object) StringTable.oh(-2068243697)).ToString();
+      this.primaryInfoTextBox.Text = (fileCount ?? StringTable.oh(-2068243697)).ToString();
       object missingCount;
       details.TryGetValue(StringTable.oh(-2068239112), out missingCount);
-      this.secondaryInfoTextBox.Text = (missingCount ?? (object) StringTable.oh(-2068243697)).ToString();
+      this.secondaryInfoTextBox.Text = (missingCount ?? StringTable.oh(-2068243697)).ToString();
       object sizeValue;
       details.TryGetValue(StringTable.oh(-2068239196), out sizeValue);
       // A missing size entry counts as zero bytes. The same byte count is formatted twice, once in
       // gigabytes and once in megabytes, and the two are joined with fixed separators.
-      this.sizeTextBox.Text = ByteSize.Format((long) (sizeValue ?? (object) 0L), ByteSize.Unit.Gigabytes, StringTable.oh(-2068236657)) + StringTable.oh(-2068228361) + ByteSize.Format((long) (sizeValue ?? (object) 0L), ByteSize.Unit.Megabytes, StringTable.oh(-2068243697)) + StringTable.oh(-2068228381);
+      this.sizeTextBox.Text = ByteSize.Format((long) (sizeValue ?? 0L), ByteSize.Unit.Gigabytes, StringTable.oh(-2068236657)) + StringTable.oh(-2068228361) + ByteSize.Format((long) (sizeValue ?? 0L), ByteSize.Unit.Megabytes, StringTable.oh(-2068243697)) + StringTable.oh(-2068228381);
       this.groupedKeysTextBox.Text = string.Join(StringTable.oh(-2068226522), details.Keys.Where(key => SummaryKeys.IsExtension(key)).ToArray());
       this.remainingKeysListBox.Items.AddRange(details.Keys.Where(key => !SummaryKeys.IsExtension(key)).Select(key => SummaryKeys.WithoutMissingPrefix(key)).ToArray());
     }

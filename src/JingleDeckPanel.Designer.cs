@@ -509,7 +509,7 @@ public sealed class JingleDeckPanel : UserControl
     {
         foreach (SoundButton DeckButton in CurrentTableButtonLayoutPanel.Controls)
         {
-            DjController.GetDecks().Add((IJingleItem)DeckButton);
+            DjController.GetDecks().Add(DeckButton);
 
             if (!string.IsNullOrEmpty(DeckButton.Path) || DeckButton.UseForGlobalFade)
                 DeckButton.Font = DjController.LoadFont((float)Settings.Default.ButtonFontSize);

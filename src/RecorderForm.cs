@@ -145,8 +145,8 @@ public sealed partial class RecorderForm : Form
     private void AudioSoundRecorder1_VUMeterValueChange(object sender, VUMeterValueChangeEventArgs e)
     {
         // Determines the gauge value based on the element type and current audio samples
-        audioSoundRecorder1.GraphicBarsManager.SetValue(_hLeftBarPeak, (int)e.nPeakLeft);
-        audioSoundRecorder1.GraphicBarsManager.SetValue(_hRightBarPeak, (int)e.nPeakRight);
+        audioSoundRecorder1.GraphicBarsManager.SetValue(_hLeftBarPeak, e.nPeakLeft);
+        audioSoundRecorder1.GraphicBarsManager.SetValue(_hRightBarPeak, e.nPeakRight);
     }
 
     private void ButtonStartRecording_Click(object sender, EventArgs e)
