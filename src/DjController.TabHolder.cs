@@ -5,7 +5,7 @@ public sealed partial class DjController
     private sealed partial class TabHolder
     {
         /// <summary>
-        /// Adds every tab's file sizes and missing files to the tag cache.
+        /// Adds every tab's file sizes and missing files to the file size totals.
         /// </summary>
         public void AccumulateFileSizes()
         {

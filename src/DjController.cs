@@ -89,7 +89,7 @@ public sealed partial class DjController
 
     private static List<IJingleItem> decks;
 
-    private static Dictionary<string, long> tagCache;
+    private static Dictionary<string, long> fileSizeTotals;
 
     private static FaderSettings fader;
 
@@ -110,7 +110,7 @@ public sealed partial class DjController
         DjController.showClipInfo = false;
         DjController.tracks = new List<SoundButton>();
         DjController.decks = new List<IJingleItem>();
-        DjController.tagCache = new Dictionary<string, long>();
+        DjController.fileSizeTotals = new Dictionary<string, long>();
         DjController.fader = new FaderSettings();
         DjController.currentPlayer = 0;
         DjController.IsEnabled = true;
@@ -299,14 +299,14 @@ public sealed partial class DjController
         DjController.decks = value;
     }
 
-    public static Dictionary<string, long> GetTagCache()
+    public static Dictionary<string, long> GetFileSizeTotals()
     {
-        return DjController.tagCache;
+        return DjController.fileSizeTotals;
     }
 
-    public static void SetTagCache(Dictionary<string, long> value)
+    public static void SetFileSizeTotals(Dictionary<string, long> value)
     {
-        DjController.tagCache = value;
+        DjController.fileSizeTotals = value;
     }
 
     public static FaderSettings GetFader()
@@ -1222,7 +1222,7 @@ public sealed partial class DjController
     {
         DjController.TabHolder holder = new DjController.TabHolder();
         holder.Tabs = Application.OpenForms[StringTable.oh(-2068250109)].Controls.Find(StringTable.oh(-2068248497), true)[0] as TabControl;
-        DjController.GetTagCache().Clear();
+        DjController.GetFileSizeTotals().Clear();
         Task.Run(new Action(holder.AccumulateFileSizes)).Wait();
     }
 
@@ -1230,7 +1230,7 @@ public sealed partial class DjController
     /// Adds up byte totals per extension along with an overall total and a file count. Each missing
     /// file adds one to a missing count and gets its own entry keyed by tab, title and path.
     /// </summary>
-    public static Dictionary<string, object> BuildTagSummary()
+    public static Dictionary<string, object> BuildFileSummary()
     {
         Dictionary<string, object> summary = new Dictionary<string, object>();
         foreach (IJingleItem track in DjController.GetAllTracks())

@@ -83,7 +83,7 @@ public sealed class FileCopyForm : Form
   /// </summary>
   private async void LoadInfo()
   {
-    Dictionary<string, object> details = await Task.Run<Dictionary<string, object>>(() => DjController.BuildTagSummary());
+    Dictionary<string, object> details = await Task.Run<Dictionary<string, object>>(() => DjController.BuildFileSummary());
     this.remainingKeysListBox.Items.Clear();
     if (details.Count > 0)
     {

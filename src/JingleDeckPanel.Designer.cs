@@ -481,25 +481,25 @@ public sealed class JingleDeckPanel : UserControl
                 if (File.Exists(DeckButton.Path))
                 {
                     fileExtension = Path.GetExtension(DeckButton.Path).ToLower();
-                    if (DjController.GetTagCache().ContainsKey(fileExtension))
+                    if (DjController.GetFileSizeTotals().ContainsKey(fileExtension))
                     {
-                        _ = DjController.GetTagCache().TryGetValue(fileExtension, out var currentValue);
-                        DjController.GetTagCache()[fileExtension] =
+                        _ = DjController.GetFileSizeTotals().TryGetValue(fileExtension, out var currentValue);
+                        DjController.GetFileSizeTotals()[fileExtension] =
                             currentValue + new FileInfo(DeckButton.Path).Length;
                     }
                     else
                     {
-                        DjController.GetTagCache().Add(fileExtension, new FileInfo(DeckButton.Path).Length);
+                        DjController.GetFileSizeTotals().Add(fileExtension, new FileInfo(DeckButton.Path).Length);
                     }
                 }
-                else if (DjController.GetTagCache().ContainsKey(Resources.MissingJingle))
+                else if (DjController.GetFileSizeTotals().ContainsKey(Resources.MissingJingle))
                 {
-                    _ = DjController.GetTagCache().TryGetValue(Resources.MissingJingle, out var currentValue);
-                    DjController.GetTagCache()[Resources.MissingJingle] = currentValue + 1;
+                    _ = DjController.GetFileSizeTotals().TryGetValue(Resources.MissingJingle, out var currentValue);
+                    DjController.GetFileSizeTotals()[Resources.MissingJingle] = currentValue + 1;
                 }
                 else
                 {
-                    DjController.GetTagCache().Add(Resources.MissingJingle, 1);
+                    DjController.GetFileSizeTotals().Add(Resources.MissingJingle, 1);
                 }
             }
         }
@@ -599,17 +599,17 @@ public sealed class JingleDeckPanel : UserControl
     public void SetColumns(int columnCount)
     {
         _columns = columnCount;
-        _maxButtonsPerPage = columnCount * CurrentTableButtonLayoutPanel.GetMaxColumnCount();
+        _maxButtonsPerPage = columnCount * CurrentTableButtonLayoutPanel.GetRowCount();
     }
 
     public int GetRows()
     {
-        return CurrentTableButtonLayoutPanel.GetMaxColumnCount();
+        return CurrentTableButtonLayoutPanel.GetRowCount();
     }
 
     public void SetRows(int rowCount)
     {
-        CurrentTableButtonLayoutPanel.SetMaxColumnCount(rowCount);
+        CurrentTableButtonLayoutPanel.SetRowCount(rowCount);
         _maxButtonsPerPage = rowCount * _columns;
     }
 

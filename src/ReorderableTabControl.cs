@@ -11,7 +11,7 @@ public sealed class ReorderableTabControl : TabControl
 {
     private TabPage _sourceTab;
     private IContainer components;
-    private Color _parentBackColor = Color.Empty;
+    private Color _backColor = Color.Empty;
 
     #region Structs
     private struct HandleInfo
@@ -265,18 +265,18 @@ public sealed class ReorderableTabControl : TabControl
         {
             // An empty stored color means none was set, so the parent's color or the default color
             // is used instead.
-            if (_parentBackColor.Equals(Color.Empty))
+            if (_backColor.Equals(Color.Empty))
             {
                 if (Parent == null)
                     return DefaultBackColor;
                 return Parent.BackColor;
             }
-            return _parentBackColor;
+            return _backColor;
         }
         set
         {
-            if (_parentBackColor.Equals(value)) return;
-            _parentBackColor = value;
+            if (_backColor.Equals(value)) return;
+            _backColor = value;
             Invalidate();
             OnBackColorChanged(EventArgs.Empty);
         }
@@ -285,9 +285,9 @@ public sealed class ReorderableTabControl : TabControl
     /// <summary>
     /// Reports whether an explicit back color is stored rather than one taken from the parent.
     /// </summary>
-    public bool IsBackColorSet() { return !_parentBackColor.Equals(Color.Empty); }
+    public bool IsBackColorSet() { return !_backColor.Equals(Color.Empty); }
 
-    public override void ResetBackColor() { _parentBackColor = Color.Empty; Invalidate(); }
+    public override void ResetBackColor() { _backColor = Color.Empty; Invalidate(); }
 
     protected override void Dispose(bool disposing)
     {

@@ -1,5 +1,5 @@
 /// <summary>
-/// Sorts the keys of DjController.BuildTagSummary for FileCopyForm: file-type keys (an extension)
+/// Sorts the keys of DjController.BuildFileSummary for FileCopyForm: file-type keys (an extension)
 /// and the others, whose missing-file entries are shown without their prefix.
 /// </summary>
 internal static class SummaryKeys
